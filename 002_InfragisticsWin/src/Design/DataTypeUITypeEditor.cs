@@ -49,9 +49,8 @@ namespace Infragistics.Win.Design
 						object[] lst = new object[this.Types.Length];
 						this.Types.CopyTo( lst, 0 );
 
-						// When value is null, the preselected item is the type of typeof(string),
-						// not typeof(string) itself.
-						object temp = value != null ? value.GetType( ) : typeof( string ).GetType( );
+						// The current type is preselected; when value is null, typeof(string) is.
+						object temp = value != null ? value : typeof( string );
 						DropDownListBox listBox = new DropDownListBox( lst, temp );
 
 						listBox.Click += new EventHandler(this.OnListClick);
