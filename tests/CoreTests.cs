@@ -105,8 +105,8 @@ public class CoreTests
 		Owner owner = new Owner( );
 		using ( EmbeddableEditorRendererControl renderer = new EmbeddableEditorRendererControl( ) )
 		{
-			Assert.Throws<ArgumentNullException>( ( ) => renderer.Initialize( null, owner, null ) );
-			Assert.Throws<ArgumentNullException>( ( ) => renderer.Initialize( new Editor( owner ), null, null ) );
+			Assert.Equal( "editor", Assert.Throws<ArgumentNullException>( ( ) => renderer.Initialize( null, owner, null ) ).ParamName );
+			Assert.Equal( "owner", Assert.Throws<ArgumentNullException>( ( ) => renderer.Initialize( new Editor( owner ), null, null ) ).ParamName );
 		}
 	}
 
