@@ -75,6 +75,7 @@ namespace Infragistics.Win.Misc
 
 	#region ControlBase
 
+	/// <summary>A Misc control styled by the UltraLabel role.</summary>
 	public class ControlBase : UltraControlBase
 	{
 		protected override ComponentRole CreateComponentRole( )
@@ -92,6 +93,7 @@ namespace Infragistics.Win.Misc
 
 	#region UltraGroupBox
 
+	/// <summary>A group box styled by the UltraGroupBox role.</summary>
 	public class UltraGroupBox : UltraControlBase
 	{
 		protected override ComponentRole CreateComponentRole( )
@@ -110,6 +112,7 @@ namespace Infragistics.Win.Misc
 
 namespace Infragistics.Win.FormattedLinkLabel
 {
+	/// <summary>A link label styled by the UltraFormattedLinkLabel role.</summary>
 	public class UltraFormattedLinkLabel : Infragistics.Win.Misc.UltraControlBase
 	{
 		protected override ComponentRole CreateComponentRole( )
@@ -126,6 +129,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 namespace Infragistics.Win.Printing
 {
+	/// <summary>A print preview styled by the UltraPrintPreviewControl role.</summary>
 	public class UltraPrintPreviewControlBase : Infragistics.Win.Misc.UltraControlBase
 	{
 		protected override ComponentRole CreateComponentRole( )
