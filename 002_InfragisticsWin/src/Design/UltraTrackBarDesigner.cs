@@ -17,17 +17,12 @@ namespace Infragistics.Win.Design
 		{
 			get
 			{
-				SelectionRules rules = base.SelectionRules;
-				UltraTrackBar trackBar = this.Control as UltraTrackBar;
+				UltraTrackBar trackBar = (UltraTrackBar)this.Control;
+				SelectionRules sizing = !trackBar.AutoSize ? SelectionRules.AllSizeable
+					: Orientation.Horizontal == trackBar.Orientation ? SelectionRules.LeftSizeable | SelectionRules.RightSizeable
+					: SelectionRules.TopSizeable | SelectionRules.BottomSizeable;
 
-				if ( null != trackBar && trackBar.AutoSize )
-				{
-					rules &= Orientation.Horizontal == trackBar.Orientation
-						? ~( SelectionRules.TopSizeable | SelectionRules.BottomSizeable )
-						: ~( SelectionRules.LeftSizeable | SelectionRules.RightSizeable );
-				}
-
-				return rules;
+				return SelectionRules.Visible | SelectionRules.Moveable | sizing;
 			}
 		}
 	}

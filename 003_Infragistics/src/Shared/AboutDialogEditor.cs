@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
@@ -11,7 +12,8 @@ namespace Infragistics.Shared
 
 	/// <summary>
 	/// A modal type editor that shows the edited component's name, the product it is licensed
-	/// with and its version; the value is returned unchanged.
+	/// with and that product's version (of the assembly of its licence attribute); the value is
+	/// returned unchanged.
 	/// </summary>
 	public class AboutDialogEditor : UITypeEditor
 	{
@@ -25,7 +27,8 @@ namespace Infragistics.Shared
 			Type type = context.Instance.GetType( );
 			UltraLicenseBaseAttribute license = (UltraLicenseBaseAttribute)Attribute.GetCustomAttribute( type, typeof( UltraLicenseBaseAttribute ) );
 			string name = null != license ? license.ComponentName : type.Name;
-			string product = null != license ? license.GetLicensedWithProducts( )[0].ProductName : type.Assembly.GetName( ).Name;
+			AssemblyName assembly = ( null != license ? license.GetType( ) : type ).Assembly.GetName( );
+			string product = null != license ? license.GetLicensedWithProducts( )[0].ProductName : assembly.Name;
 
 			using ( Form form = new Form( ) )
 			{
@@ -36,7 +39,7 @@ namespace Infragistics.Shared
 				form.ClientSize = new Size( 300, 110 );
 
 				Label label = new Label( );
-				label.Text = name + Environment.NewLine + product + Environment.NewLine + "Version " + type.Assembly.GetName( ).Version;
+				label.Text = name + Environment.NewLine + product + Environment.NewLine + "Version " + assembly.Version;
 				label.SetBounds( 12, 12, 276, 56 );
 
 				Button ok = new Button( );

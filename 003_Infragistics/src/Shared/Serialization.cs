@@ -1,0 +1,4 @@
+// Filled by nothing here; UltraTrackBar.cs imports it.
+namespace Infragistics.Shared.Serialization
+{
+}
