@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -21,7 +22,7 @@ public class TrackBarTests
 		public KeyEventArgs Key( Keys key ) { KeyEventArgs e = new KeyEventArgs( key ); this.OnKeyDown( e ); return e; }
 		public bool InputKey( Keys key ) { return this.IsInputKey( key ); }
 		public void Down( int x, int y ) { this.OnMouseDown( new MouseEventArgs( MouseButtons.Left, 1, x, y, 0 ) ); }
-		public void Move( int x, int y ) { this.OnMouseMove( new MouseEventArgs( MouseButtons.Left, 0, x, y, 0 ) ); }
+		public void Drag( int x, int y ) { this.OnMouseMove( new MouseEventArgs( MouseButtons.Left, 0, x, y, 0 ) ); }
 		public void Up( int x, int y ) { this.OnMouseUp( new MouseEventArgs( MouseButtons.Left, 1, x, y, 0 ) ); }
 	}
 
@@ -116,11 +117,16 @@ public class TrackBarTests
 		{
 			bar.Value = 2;
 			object[] seen = null;
-			bar.ValueObjectChanging += ( s, e ) => { seen = new[] { e.NewValue, e.OldValue, e.Source }; e.NewValue = 7; };
+			bar.ValueObjectChanging += ( s, e ) => { seen = new[] { e.NewValue, e.OldValue, e.Source }; if ( 3.Equals( e.NewValue ) ) e.NewValue = 7; };
 
 			bar.PerformAction( TrackBarAction.SmallIncrement, false, false );
 			Assert.Equal( new object[] { 3, 2, TrackBarAction.SmallIncrement }, seen );
 			Assert.Equal( 7, bar.Value );
+
+			// Clearing the value passes null to the handler; Value then reads as MinValue.
+			bar.ValueObject = null;
+			Assert.Equal( new object[] { null, 7, null }, seen );
+			Assert.Equal( new object[] { null, 0 }, new[] { bar.ValueObject, bar.Value } );
 		}
 	}
 
@@ -195,10 +201,10 @@ public class TrackBarTests
 
 			// Thumb at 8 starts at 146; grabbed 2 pixels in, dragged 35 pixels left.
 			bar.Down( 148, 12 );
-			bar.Move( 113, 12 );
+			bar.Drag( 113, 12 );
 			Assert.Equal( 6, bar.Value );
 			bar.Up( 113, 12 );
-			bar.Move( 30, 12 );
+			bar.Drag( 30, 12 );
 			Assert.Equal( 6, bar.Value );
 		}
 	}

@@ -727,7 +727,7 @@ namespace Infragistics.Win.UltraWinEditors {
 				// The converted value is written back only when the handler actually replaced
 				// NewValue. An untouched value keeps the editor's own object and skips a second
 				// conversion.
-				if (!changingArgs.NewValue.Equals(newValue) )
+				if (!object.Equals(changingArgs.NewValue, newValue) )
 				{
 					object ownerNewValue = editorBeingModified.GetDataFilteredDestinationValue(changingArgs.NewValue, ConversionDirection.OwnerToEditor, editorBeingModified.ElementBeingEdited.Owner, editorBeingModified.ElementBeingEdited.OwnerContext);
 					e.NewValue = ownerNewValue;
