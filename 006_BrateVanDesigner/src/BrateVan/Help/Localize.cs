@@ -23,8 +23,8 @@ namespace BrateVan.Help
 				return strMessage;	// locale specific resource found
 			}
 			// Next tries the two-letter prefix, for example "DE", before the key without a prefix;
-			// an invariant culture name of length zero makes Substring throw here.
-			LocID = LocID.Substring(0,2);
+			// an invariant culture name of length zero stays empty.
+			LocID = LocID.Substring(0,Math.Min(2,LocID.Length));
 			string strMessageGeneric = rm.GetString(LocID + "." + strID);
 			if (strMessageGeneric != null)
 			{
