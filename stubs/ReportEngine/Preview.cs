@@ -156,10 +156,8 @@ namespace DevExpress.XtraPrinting.Control
 			if (ps != null && page < ps.Pages.Count)
 			{
 				GraphicsState state = g.Save();
-				g.PageUnit = GraphicsUnit.Inch;
-				g.PageScale = 0.01f;
-				g.TranslateTransform(sheet.X * 100 / g.DpiX, sheet.Y * 100 / g.DpiY);
-				g.ScaleTransform(zoom, zoom);
+				g.TranslateTransform(sheet.X, sheet.Y);
+				g.ScaleTransform(zoom * g.DpiX / 100, zoom * g.DpiY / 100);
 				if (ShowPageMargins)
 					g.DrawRectangle(Pens.LightGray, Page.Margin, Page.Margin, Page.Width - 2 * Page.Margin, Page.Height - 2 * Page.Margin);
 				ps.Pages[page].Draw(g);
