@@ -83,7 +83,7 @@ namespace DevExpress.XtraReports.UI
 			Height = 25;
 		}
 
-		public XRControl Parent { get; internal set; }
+		internal XRControl Parent { get; set; }
 		public XRControlCollection Controls { get; private set; }
 		public XRBindingCollection DataBindings { get; private set; }
 		public virtual string Text { get; set; }
