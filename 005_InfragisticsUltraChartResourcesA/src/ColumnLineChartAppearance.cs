@@ -1,3 +1,4 @@
+using Infragistics.Shared;
 using Infragistics.Win.UltraWinChart;
 using System.ComponentModel;
 using Infragistics.UltraChart.Shared.Events;

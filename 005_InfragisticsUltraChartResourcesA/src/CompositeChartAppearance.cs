@@ -1,3 +1,4 @@
+using Infragistics.Shared;
 using System;
 using Infragistics.UltraChart.Data.Series;
 using Infragistics.Win.UltraWinChart;

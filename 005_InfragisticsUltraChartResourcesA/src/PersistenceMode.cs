@@ -1,0 +1,38 @@
+using System;
+
+namespace Infragistics.Win.UltraWinChart
+{
+	/// <summary>
+	/// Specifies how a property is written when its owner is persisted.
+	/// </summary>
+	public enum PersistenceMode
+	{
+		/// <summary>The property is written as an element nested inside its owner.</summary>
+		InnerProperty
+	}
+
+	/// <summary>
+	/// Specifies the <see cref="PersistenceMode"/> of a property.
+	/// </summary>
+	[AttributeUsage( AttributeTargets.Property )]
+	public sealed class PersistenceModeAttribute : Attribute
+	{
+		private PersistenceMode mode;
+
+		/// <summary>
+		/// Initializes a new instance with the specified <see cref="PersistenceMode"/>.
+		/// </summary>
+		public PersistenceModeAttribute( PersistenceMode mode )
+		{
+			this.mode = mode;
+		}
+
+		/// <summary>
+		/// Gets how the property is written.
+		/// </summary>
+		public PersistenceMode Mode
+		{
+			get { return this.mode; }
+		}
+	}
+}
