@@ -35,11 +35,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		public int SeriesSpacing
 		{
 			get { return this.seriesSpacing; }
-			set
-			{
-				this.seriesSpacing = value;
-				this.UpdateAll( false, true );
-			}
+			set { this.seriesSpacing = value; this.UpdateAll( false, true ); }
 		}
 
 		/// <summary>
@@ -48,11 +44,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		public int ColumnSpacing
 		{
 			get { return this.columnSpacing; }
-			set
-			{
-				this.columnSpacing = value;
-				this.UpdateAll( false, true );
-			}
+			set { this.columnSpacing = value; this.UpdateAll( false, true ); }
 		}
 
 		/// <summary>
@@ -61,40 +53,21 @@ namespace Infragistics.UltraChart.Resources.Appearance
 		public NullHandling NullHandling
 		{
 			get { return this.nullHandling; }
-			set
-			{
-				this.nullHandling = value;
-				this.UpdateAll( true, true );
-			}
+			set { this.nullHandling = value; this.UpdateAll( true, true ); }
 		}
 
 		#endregion Properties
 
 		#region Reset methods
 
-		/// <summary>
-		/// Resets <see cref="SeriesSpacing"/> to its default value.
-		/// </summary>
-		public void ResetSeriesSpacing( )
-		{
-			this.SeriesSpacing = DefaultSeriesSpacing;
-		}
+		/// <summary>Resets <see cref="SeriesSpacing"/> to its default value.</summary>
+		public void ResetSeriesSpacing( ) { this.SeriesSpacing = DefaultSeriesSpacing; }
 
-		/// <summary>
-		/// Resets <see cref="ColumnSpacing"/> to its default value.
-		/// </summary>
-		public void ResetColumnSpacing( )
-		{
-			this.ColumnSpacing = 0;
-		}
+		/// <summary>Resets <see cref="ColumnSpacing"/> to its default value.</summary>
+		public void ResetColumnSpacing( ) { this.ColumnSpacing = 0; }
 
-		/// <summary>
-		/// Resets <see cref="NullHandling"/> to its default value.
-		/// </summary>
-		public void ResetNullHandling( )
-		{
-			this.NullHandling = NullHandling.Zero;
-		}
+		/// <summary>Resets <see cref="NullHandling"/> to its default value.</summary>
+		public void ResetNullHandling( ) { this.NullHandling = NullHandling.Zero; }
 
 		#endregion Reset methods
 	}
