@@ -207,16 +207,10 @@ public class ChartTests
 				item = item.Parent;
 			GridItem line = Find(item, "Line");
 			Assert.NotNull(line);
-			Assert.Equal(Text("Win_SR_17"), line.PropertyDescriptor.Description);
-			Assert.Equal(Text("Win_SR_1"), line.PropertyDescriptor.Category);
-			Assert.NotEqual("", line.PropertyDescriptor.Description);
-			Assert.Equal(Text("Win_SR_1"), line.Parent.Label);
+			Assert.Equal("The appearance of the line component of the chart.", line.PropertyDescriptor.Description);
+			Assert.Equal("Chart Data", line.PropertyDescriptor.Category);
+			Assert.Equal("Chart Data", line.Parent.Label);
 		}
-	}
-
-	static string Text(string key)
-	{
-		return new System.Resources.ResourceManager("Infragistics.Win.Misc.strings", typeof(ChartTypeAppearance).Assembly).GetString(key);
 	}
 
 	static GridItem Find(GridItem item, string label)
