@@ -58,11 +58,6 @@ namespace Infragistics.Win
 			this.Visible = this.defaultVisible;
 			this.Color = Color.Empty;
 		}
-
-		public override string ToString( )
-		{
-			return string.Empty;
-		}
 	}
 
 	#endregion // TrackBarElementSettings
