@@ -27,11 +27,13 @@ public class ToolTipTests
 
 			ToolTip tip = Balloon( button, "Title", "The balloon's text." );
 			Point target = button.PointToScreen( new Point( button.Width / 2, button.Height ) );
+			button.Focus( );
 			tip.Show( target );
 			Application.DoEvents( );
 			Form window = (Form)tip.Control;
 			try
 			{
+				Assert.True( button.Focused );
 				Assert.True( window.Visible && window.TopMost );
 				Assert.Contains( window, Application.OpenForms.Cast<Form>( ) );
 				Assert.Equal( target.Y, window.Top );

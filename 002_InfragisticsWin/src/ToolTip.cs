@@ -282,7 +282,13 @@ namespace Infragistics.Win
 			this.window = new ToolTipWindow( m.GetToolTipImage( false ) );
 			this.window.Bounds = m.FinalRect;
 			this.window.Region = m.GetToolTipRegion( );
+
+			// Showing a window may take the focus where ShowWithoutActivation is not honoured, so
+			// the owning control gets it back.
+			bool hadFocus = null != this.OwningControl && this.OwningControl.Focused;
 			this.window.Show( );
+			if ( hadFocus )
+				this.OwningControl.Focus( );
 		}
 
 		/// <summary>
