@@ -62,6 +62,7 @@ public class SharedTests
 
 		Assert.Contains( "LicensedThing", e.Message );
 		Assert.Contains( "5204, 5204, 9106, 9106, 5304, 5304, 9206, 9206, 5404, 5404, 9306, 9306, 9506, 9506", e.Message );
+		Assert.False( LicenseManager.IsValid( typeof( LicensedThing ) ) );
 	}
 
 	#endregion // Licensing

@@ -155,8 +155,9 @@ namespace Infragistics.Shared
 	public class UltraLicenseProvider : LicenseProvider
 	{
 		/// <summary>
-		/// Throws <see cref="FileNotFoundException"/>: no product of the type is registered on this machine,
-		/// and a registration is never validated by this assembly itself.
+		/// Refuses: throws <see cref="FileNotFoundException"/>, or returns null when exceptions are not allowed.
+		/// No product of the type is registered on this machine, and a registration is never validated by
+		/// this assembly itself.
 		/// </summary>
 		public override License GetLicense( LicenseContext context, Type type, object instance, bool allowExceptions )
 		{
@@ -177,6 +178,9 @@ namespace Infragistics.Shared
 						registered++;
 				}
 			}
+
+			if ( !allowExceptions )
+				return null;
 
 			throw new FileNotFoundException( string.Format(
 				"No licence for {0}: {1} of the products {2} registered, none validated.",
