@@ -206,6 +206,17 @@ public class TrackBarTests
 			bar.Up( 113, 12 );
 			bar.Drag( 30, 12 );
 			Assert.Equal( 6, bar.Value );
+
+			// A range wider than an int: the thumb at 0 is in the middle (94), a drag stops at the ends.
+			bar.MinValue = -2000000000;
+			bar.MaxValue = 2000000000;
+			bar.Value = 0;
+			bar.Down( 99, 12 );
+			Assert.Equal( 0, bar.Value );
+			bar.Drag( 300, 12 );
+			Assert.Equal( 2000000000, bar.Value );
+			bar.Drag( -100, 12 );
+			Assert.Equal( -2000000000, bar.Value );
 		}
 	}
 

@@ -117,19 +117,20 @@ namespace Infragistics.Win
 		/// </summary>
 		internal int PositionOf( int value )
 		{
-			int range = this.MaxValue - this.MinValue;
-			return this.TrackStart + ( range > 0 ? (int)( (long)( value - this.MinValue ) * this.Travel / range ) : 0 );
+			long range = (long)this.MaxValue - this.MinValue;
+			return this.TrackStart + ( range > 0 ? (int)( ( (long)value - this.MinValue ) * this.Travel / range ) : 0 );
 		}
 
 		/// <summary>
-		/// The value whose thumb starts at the offset along the track.
+		/// The value whose thumb starts at the offset along the track, kept inside the range.
 		/// </summary>
 		internal int ValueAt( int along )
 		{
 			if ( this.Travel <= 0 )
 				return this.MinValue;
 
-			return this.MinValue + (int)Math.Round( (double)( along - this.TrackStart ) * ( this.MaxValue - this.MinValue ) / this.Travel );
+			long v = this.MinValue + (long)Math.Round( (double)( along - this.TrackStart ) * ( (long)this.MaxValue - this.MinValue ) / this.Travel );
+			return (int)Math.Max( this.MinValue, Math.Min( this.MaxValue, v ) );
 		}
 
 		internal int AlongOf( Point point )
