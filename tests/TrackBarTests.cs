@@ -117,15 +117,19 @@ public class TrackBarTests
 		{
 			bar.Value = 2;
 			object[] seen = null;
-			bar.ValueObjectChanging += ( s, e ) => { seen = new[] { e.NewValue, e.OldValue, e.Source }; if ( 3.Equals( e.NewValue ) ) e.NewValue = 7; };
+			bar.ValueObjectChanging += ( s, e ) => { seen = new[] { e.NewValue, e.OldValue, e.Source }; if ( 3.Equals( e.NewValue ) ) e.NewValue = 7; if ( 8.Equals( e.NewValue ) ) e.NewValue = 50; };
 
 			bar.PerformAction( TrackBarAction.SmallIncrement, false, false );
 			Assert.Equal( new object[] { 3, 2, TrackBarAction.SmallIncrement }, seen );
 			Assert.Equal( 7, bar.Value );
 
+			// A replacement outside the range is kept inside it.
+			bar.Value = 8;
+			Assert.Equal( 10, bar.Value );
+
 			// Clearing the value passes null to the handler; Value then reads as MinValue.
 			bar.ValueObject = null;
-			Assert.Equal( new object[] { null, 7, null }, seen );
+			Assert.Equal( new object[] { null, 10, null }, seen );
 			Assert.Equal( new object[] { null, 0 }, new[] { bar.ValueObject, bar.Value } );
 		}
 	}

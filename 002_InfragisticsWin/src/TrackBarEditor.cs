@@ -214,7 +214,7 @@ namespace Infragistics.Win
 
 		/// <summary>
 		/// The owner-side value; a new one is converted to the editor's int, kept inside the range
-		/// and passed through ValueObjectChanging before it is stored.
+		/// and passed through ValueObjectChanging, whose value is kept inside the range and stored.
 		/// </summary>
 		public override object Value
 		{
@@ -228,7 +228,7 @@ namespace Infragistics.Win
 		internal bool SetEditorValue( object value, object source )
 		{
 			if ( !EditorUtilities.IsNullOrDBNull( value ) )
-				value = Math.Max( this.MinValue, Math.Min( this.MaxValue, ToInt( value ) ) );
+				value = this.Clamp( value );
 
 			object old = base.Value;
 			if ( EditorUtilities.AreValuesEqual( this.Filter( value, ConversionDirection.EditorToOwner ), old ) )
@@ -239,7 +239,7 @@ namespace Infragistics.Win
 				this.ValueObjectChanging( this, e );
 
 			value = e.NewValue;
-			base.Value = EditorUtilities.IsNullOrDBNull( value ) ? value : this.Filter( ToInt( value ), ConversionDirection.EditorToOwner );
+			base.Value = EditorUtilities.IsNullOrDBNull( value ) ? value : this.Filter( this.Clamp( value ), ConversionDirection.EditorToOwner );
 			return !EditorUtilities.AreValuesEqual( old, base.Value );
 		}
 
@@ -264,6 +264,11 @@ namespace Infragistics.Win
 		private object Filter( object value, ConversionDirection direction )
 		{
 			return this.GetDataFilteredDestinationValue( value, direction, this.CurrentOwner, this.CurrentContext );
+		}
+
+		private int Clamp( object value )
+		{
+			return Math.Max( this.MinValue, Math.Min( this.MaxValue, ToInt( value ) ) );
 		}
 
 		private static int ToInt( object value )
