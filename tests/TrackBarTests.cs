@@ -345,11 +345,19 @@ public class TrackBarTests
 	{
 		using ( Bar bar = new Bar { SmallChange = 3, Orientation = Orientation.Vertical } )
 		{
+			bar.TickmarkSettingsMajor.Frequency = 2;
 			TrackBarEditor editor = (TrackBarEditor)bar.Editor;
 			Assert.NotSame( bar.TrackBarEditor, editor );
 			Assert.Same( editor, ( (IProvidesEmbeddableEditor)bar ).Editor );
 			Assert.Same( bar.OwnerInfo, editor.DefaultOwner );
-			Assert.Equal( new object[] { 3, Orientation.Vertical }, new object[] { editor.SmallChange, editor.Orientation } );
+			Assert.Equal( new object[] { 3, Orientation.Vertical, 2 }, new object[] { editor.SmallChange, editor.Orientation, editor.TickmarkSettingsMajor.Frequency } );
+
+			// The clone's settings are its own copies: changing them leaves the bar alone.
+			int changes = 0;
+			bar.PropertyChanged += delegate { changes++; };
+			editor.TickmarkSettingsMajor.Frequency = 4;
+			editor.KeyActionMappings.Clear( );
+			Assert.Equal( new[] { 2, 8, 0 }, new[] { bar.TickmarkSettingsMajor.Frequency, bar.KeyActionMappings.Count, changes } );
 			Assert.False( editor.IsInEditMode );
 			Assert.Same( bar.TrackBarEditor.ElementBeingEdited, bar.UIElement.GetDescendant( typeof( TrackBarEmbeddableUIElement ) ) );
 		}

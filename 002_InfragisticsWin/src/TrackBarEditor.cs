@@ -363,8 +363,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// A new editor for defaultOwner with this one's settings; it shares the settings
-		/// objects and appearances.
+		/// A new editor for defaultOwner with copies of this one's settings; it shares the appearances.
 		/// </summary>
 		public override EmbeddableEditorBase Clone( EmbeddableEditorOwnerBase defaultOwner )
 		{
@@ -377,11 +376,14 @@ namespace Infragistics.Win
 			clone.trackThickness = this.trackThickness;
 			clone.thumbOffset = this.thumbOffset;
 			clone.DataFilter = this.DataFilter;
-			clone.keyActionMappings = this.KeyActionMappings;
-			clone.tickmarkSettingsMajor = this.TickmarkSettingsMajor;
-			clone.tickmarkSettingsMinor = this.TickmarkSettingsMinor;
-			clone.midpointSettings = this.midpointSettings;
-			clone.buttonSettings = this.ButtonSettings;
+			clone.KeyActionMappings.Clear( );
+			foreach ( TrackBarKeyActionMapping m in this.KeyActionMappings )
+				clone.KeyActionMappings.Add( m );
+			clone.TickmarkSettingsMajor.InitializeFrom( this.TickmarkSettingsMajor );
+			clone.TickmarkSettingsMinor.InitializeFrom( this.TickmarkSettingsMinor );
+			if ( this.HasMidpointSettings )
+				clone.MidpointSettings.InitializeFrom( this.midpointSettings );
+			clone.ButtonSettings.InitializeFrom( this.ButtonSettings );
 			for ( int i = 0; i < this.holders.Length; i++ )
 			{
 				if ( this.HasAppearance( i ) )

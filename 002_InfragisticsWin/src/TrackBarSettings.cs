@@ -58,6 +58,15 @@ namespace Infragistics.Win
 			this.Visible = this.defaultVisible;
 			this.Color = Color.Empty;
 		}
+
+		/// <summary>
+		/// Takes the settings of source, without notifying.
+		/// </summary>
+		internal virtual void InitializeFrom( TrackBarElementSettings source )
+		{
+			this.visible = source.visible;
+			this.color = source.color;
+		}
 	}
 
 	#endregion // TrackBarElementSettings
@@ -98,6 +107,12 @@ namespace Infragistics.Win
 		{
 			base.Reset( );
 			this.Frequency = 0;
+		}
+
+		internal override void InitializeFrom( TrackBarElementSettings source )
+		{
+			base.InitializeFrom( source );
+			this.frequency = ( (TickmarkSettings)source ).frequency;
 		}
 	}
 
