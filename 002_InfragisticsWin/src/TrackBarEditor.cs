@@ -465,8 +465,6 @@ namespace Infragistics.Win
 
 		public override AccessibleObject Parent { get { return this.parent; } }
 
-		public override Rectangle Bounds { get { return this.parent.Bounds; } }
-
 		public override string Value
 		{
 			get

@@ -81,13 +81,12 @@ namespace Infragistics.Win
 	#region TrackClickAction
 
 	/// <summary>
-	/// What a click on the track does; Default acts as LargeChange.
+	/// What a click on the track does; Default moves the value by LargeChange.
 	/// </summary>
 	public enum TrackClickAction
 	{
 		Default,
 		SmallChange,
-		LargeChange,
 		MoveToPosition
 	}
 
