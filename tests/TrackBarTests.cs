@@ -117,15 +117,19 @@ public class TrackBarTests
 		{
 			bar.Value = 2;
 			object[] seen = null;
-			bar.ValueObjectChanging += ( s, e ) => { seen = new[] { e.NewValue, e.OldValue, e.Source }; if ( 3.Equals( e.NewValue ) ) e.NewValue = 7; };
+			bar.ValueObjectChanging += ( s, e ) => { seen = new[] { e.NewValue, e.OldValue, e.Source }; if ( 3.Equals( e.NewValue ) ) e.NewValue = 7; if ( 8.Equals( e.NewValue ) ) e.NewValue = 50; };
 
 			bar.PerformAction( TrackBarAction.SmallIncrement, false, false );
 			Assert.Equal( new object[] { 3, 2, TrackBarAction.SmallIncrement }, seen );
 			Assert.Equal( 7, bar.Value );
 
+			// A replacement outside the range is kept inside it.
+			bar.Value = 8;
+			Assert.Equal( 10, bar.Value );
+
 			// Clearing the value passes null to the handler; Value then reads as MinValue.
 			bar.ValueObject = null;
-			Assert.Equal( new object[] { null, 7, null }, seen );
+			Assert.Equal( new object[] { null, 10, null }, seen );
 			Assert.Equal( new object[] { null, 0 }, new[] { bar.ValueObject, bar.Value } );
 		}
 	}
@@ -206,6 +210,17 @@ public class TrackBarTests
 			bar.Up( 113, 12 );
 			bar.Drag( 30, 12 );
 			Assert.Equal( 6, bar.Value );
+
+			// A range wider than an int: the thumb at 0 is in the middle (94), a drag stops at the ends.
+			bar.MinValue = -2000000000;
+			bar.MaxValue = 2000000000;
+			bar.Value = 0;
+			bar.Down( 99, 12 );
+			Assert.Equal( 0, bar.Value );
+			bar.Drag( 300, 12 );
+			Assert.Equal( 2000000000, bar.Value );
+			bar.Drag( -100, 12 );
+			Assert.Equal( -2000000000, bar.Value );
 		}
 	}
 
@@ -330,11 +345,19 @@ public class TrackBarTests
 	{
 		using ( Bar bar = new Bar { SmallChange = 3, Orientation = Orientation.Vertical } )
 		{
+			bar.TickmarkSettingsMajor.Frequency = 2;
 			TrackBarEditor editor = (TrackBarEditor)bar.Editor;
 			Assert.NotSame( bar.TrackBarEditor, editor );
 			Assert.Same( editor, ( (IProvidesEmbeddableEditor)bar ).Editor );
 			Assert.Same( bar.OwnerInfo, editor.DefaultOwner );
-			Assert.Equal( new object[] { 3, Orientation.Vertical }, new object[] { editor.SmallChange, editor.Orientation } );
+			Assert.Equal( new object[] { 3, Orientation.Vertical, 2 }, new object[] { editor.SmallChange, editor.Orientation, editor.TickmarkSettingsMajor.Frequency } );
+
+			// The clone's settings are its own copies: changing them leaves the bar alone.
+			int changes = 0;
+			bar.PropertyChanged += delegate { changes++; };
+			editor.TickmarkSettingsMajor.Frequency = 4;
+			editor.KeyActionMappings.Clear( );
+			Assert.Equal( new[] { 2, 8, 0 }, new[] { bar.TickmarkSettingsMajor.Frequency, bar.KeyActionMappings.Count, changes } );
 			Assert.False( editor.IsInEditMode );
 			Assert.Same( bar.TrackBarEditor.ElementBeingEdited, bar.UIElement.GetDescendant( typeof( TrackBarEmbeddableUIElement ) ) );
 		}

@@ -214,7 +214,7 @@ namespace Infragistics.Win
 
 		/// <summary>
 		/// The owner-side value; a new one is converted to the editor's int, kept inside the range
-		/// and passed through ValueObjectChanging before it is stored.
+		/// and passed through ValueObjectChanging, whose value is kept inside the range and stored.
 		/// </summary>
 		public override object Value
 		{
@@ -228,7 +228,7 @@ namespace Infragistics.Win
 		internal bool SetEditorValue( object value, object source )
 		{
 			if ( !EditorUtilities.IsNullOrDBNull( value ) )
-				value = Math.Max( this.MinValue, Math.Min( this.MaxValue, ToInt( value ) ) );
+				value = this.Clamp( value );
 
 			object old = base.Value;
 			if ( EditorUtilities.AreValuesEqual( this.Filter( value, ConversionDirection.EditorToOwner ), old ) )
@@ -239,7 +239,7 @@ namespace Infragistics.Win
 				this.ValueObjectChanging( this, e );
 
 			value = e.NewValue;
-			base.Value = EditorUtilities.IsNullOrDBNull( value ) ? value : this.Filter( ToInt( value ), ConversionDirection.EditorToOwner );
+			base.Value = EditorUtilities.IsNullOrDBNull( value ) ? value : this.Filter( this.Clamp( value ), ConversionDirection.EditorToOwner );
 			return !EditorUtilities.AreValuesEqual( old, base.Value );
 		}
 
@@ -264,6 +264,11 @@ namespace Infragistics.Win
 		private object Filter( object value, ConversionDirection direction )
 		{
 			return this.GetDataFilteredDestinationValue( value, direction, this.CurrentOwner, this.CurrentContext );
+		}
+
+		private int Clamp( object value )
+		{
+			return Math.Max( this.MinValue, Math.Min( this.MaxValue, ToInt( value ) ) );
 		}
 
 		private static int ToInt( object value )
@@ -358,8 +363,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// A new editor for defaultOwner with this one's settings; it shares the settings
-		/// objects and appearances.
+		/// A new editor for defaultOwner with copies of this one's settings; it shares the appearances.
 		/// </summary>
 		public override EmbeddableEditorBase Clone( EmbeddableEditorOwnerBase defaultOwner )
 		{
@@ -372,11 +376,14 @@ namespace Infragistics.Win
 			clone.trackThickness = this.trackThickness;
 			clone.thumbOffset = this.thumbOffset;
 			clone.DataFilter = this.DataFilter;
-			clone.keyActionMappings = this.KeyActionMappings;
-			clone.tickmarkSettingsMajor = this.TickmarkSettingsMajor;
-			clone.tickmarkSettingsMinor = this.TickmarkSettingsMinor;
-			clone.midpointSettings = this.midpointSettings;
-			clone.buttonSettings = this.ButtonSettings;
+			clone.KeyActionMappings.Clear( );
+			foreach ( TrackBarKeyActionMapping m in this.KeyActionMappings )
+				clone.KeyActionMappings.Add( m );
+			clone.TickmarkSettingsMajor.InitializeFrom( this.TickmarkSettingsMajor );
+			clone.TickmarkSettingsMinor.InitializeFrom( this.TickmarkSettingsMinor );
+			if ( this.HasMidpointSettings )
+				clone.MidpointSettings.InitializeFrom( this.midpointSettings );
+			clone.ButtonSettings.InitializeFrom( this.ButtonSettings );
 			for ( int i = 0; i < this.holders.Length; i++ )
 			{
 				if ( this.HasAppearance( i ) )
@@ -457,8 +464,6 @@ namespace Infragistics.Win
 		public override AccessibleRole Role { get { return AccessibleRole.Slider; } }
 
 		public override AccessibleObject Parent { get { return this.parent; } }
-
-		public override Rectangle Bounds { get { return this.parent.Bounds; } }
 
 		public override string Value
 		{
