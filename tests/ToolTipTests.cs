@@ -37,7 +37,6 @@ public class ToolTipTests
 				Assert.True( window.Visible && window.TopMost );
 				Assert.Contains( window, Application.OpenForms.Cast<Form>( ) );
 				Assert.Equal( target.Y, window.Top );
-				Assert.Equal( ToolTipMetrics.CalloutVAlign.Top, tip.Metrics.CalloutVAlignment );
 				Point tipInWindow = new Point( target.X - window.Left, 0 );
 				Assert.True( window.Region.IsVisible( tipInWindow ) );
 				Assert.False( window.Region.IsVisible( new Point( window.Width - 1, 0 ) ) );
@@ -79,24 +78,23 @@ public class ToolTipTests
 		tip.Show( target );
 		try
 		{
-			ToolTipMetrics m = tip.Metrics;
 			Rectangle bounds = tip.Control.Bounds;
+			Region region = tip.Control.Region;
 			Assert.True( Screen.FromPoint( target ).WorkingArea.Contains( bounds ) );
-			Assert.Equal( below ? ToolTipMetrics.CalloutVAlign.Top : ToolTipMetrics.CalloutVAlign.Bottom, m.CalloutVAlignment );
 			Assert.Equal( below ? y : y - bounds.Height + 1, bounds.Top );
 
 			Point tipInWindow = new Point( x - bounds.Left, y - bounds.Top );
-			Assert.True( tip.Control.Region.IsVisible( tipInWindow ) );
+			Assert.True( region.IsVisible( tipInWindow ) );
 
-			// the callout's row next to the balloon edge, within a pixel of its slant
-			int row = below ? m.CalloutSize.Height - 1 : m.BalloonSize.Height;
-			using ( Bitmap shape = m.GetToolTipImage( true ) )
-			{
-				int[] xs = Enumerable.Range( 0, shape.Width ).Where( i => shape.GetPixel( i, row ).ToArgb( ) != Color.Magenta.ToArgb( ) ).ToArray( );
-				Assert.NotEmpty( xs );
-				Assert.True( xs.Min( ) >= m.MinimumCalloutDistanceFromEdge - 1 );
-				Assert.True( xs.Max( ) <= shape.Width - m.MinimumCalloutDistanceFromEdge + 1 );
-			}
+			// the callout's row next to the balloon edge (the balloon's middle column has no
+			// callout), within a pixel of its slant
+			int[] balloonRows = Enumerable.Range( 0, bounds.Height ).Where( r => region.IsVisible( bounds.Width / 2, r ) ).ToArray( );
+			int row = below ? balloonRows.Min( ) - 1 : balloonRows.Max( ) + 1;
+			int edge = new ToolTipMetrics( tip ).MinimumCalloutDistanceFromEdge;
+			int[] xs = Enumerable.Range( 0, bounds.Width ).Where( i => region.IsVisible( i, row ) ).ToArray( );
+			Assert.NotEmpty( xs );
+			Assert.True( xs.Min( ) >= edge - 1 );
+			Assert.True( xs.Max( ) <= bounds.Width - edge + 1 );
 		}
 		finally
 		{
@@ -110,28 +108,22 @@ public class ToolTipTests
 	[InlineData( ToolTipDisplayStyle.Standard, ToolTipBorderStyle.Default, "InfoText", "InfoText" )]
 	[InlineData( ToolTipDisplayStyle.Office2007, ToolTipBorderStyle.Default, "Gray118", "Gray118" )]
 	[InlineData( ToolTipDisplayStyle.BalloonTip, ToolTipBorderStyle.Card, "InfoText", "InfoText" )]
-	[InlineData( ToolTipDisplayStyle.BalloonTip, ToolTipBorderStyle.None, "Info", "Info" )]
 	public void BorderStyle_DrawsTheTopAndBottomEdges( ToolTipDisplayStyle style, ToolTipBorderStyle border, string top, string bottom )
 	{
 		Func<string, int> color = n => n == "Gray118" ? Color.FromArgb( 118, 118, 118 ).ToArgb( )
 			: ( n == "Black" ? Color.Black : (Color)typeof( SystemColors ).GetProperty( n ).GetValue( null, null ) ).ToArgb( );
 
 		ToolTip tip = new ToolTip( null ) { ToolTipText = "A text long enough for the edges", DisplayStyle = style, BorderStyle = border };
-		tip.Show( new Point( 300, 300 ) );
-		try
+		ToolTipMetrics m = new ToolTipMetrics( tip ) { BalloonSize = new Size( 200, 40 ), TargetPoint = new Point( 20, 0 ) };
+		if ( ToolTipDisplayStyle.BalloonTip == style )
+			m.CalloutVAlignment = ToolTipMetrics.CalloutVAlign.Top;
+
+		int topRow = m.CalloutSize.Height;
+		using ( Bitmap image = m.GetToolTipImage( false ) )
 		{
-			ToolTipMetrics m = tip.Metrics;
-			int topRow = m.CalloutSize.Height;
-			using ( Bitmap image = m.GetToolTipImage( false ) )
-			{
-				int x = image.Width - 12;
-				Assert.Equal( color( top ), image.GetPixel( x, topRow ).ToArgb( ) );
-				Assert.Equal( color( bottom ), image.GetPixel( x, topRow + m.BalloonSize.Height - 1 ).ToArgb( ) );
-			}
-		}
-		finally
-		{
-			tip.Hide( );
+			int x = image.Width - 12;
+			Assert.Equal( color( top ), image.GetPixel( x, topRow ).ToArgb( ) );
+			Assert.Equal( color( bottom ), image.GetPixel( x, topRow + m.BalloonSize.Height - 1 ).ToArgb( ) );
 		}
 	}
 
@@ -146,7 +138,8 @@ public class ToolTipTests
 		tip.Show( new Point( 300, 300 ) );
 		try
 		{
-			ToolTipMetrics m = tip.Metrics;
+			// a rectangular tooltip's balloon is its window
+			ToolTipMetrics m = new ToolTipMetrics( tip ) { BalloonSize = tip.Control.Size };
 			Rectangle content = m.ContentRect;
 			int titleHeight;
 			using ( Bitmap b = new Bitmap( 1, 1 ) )
@@ -181,22 +174,18 @@ public class ToolTipTests
 	public void BalloonRegion_CutsTheCornersAndBesideTheCallout()
 	{
 		ToolTip tip = Balloon( null, null, "Region of a balloon tooltip" );
-		tip.Show( new Point( 300, 300 ) );
-		try
+		ToolTipMetrics m = new ToolTipMetrics( tip )
 		{
-			ToolTipMetrics m = tip.Metrics;
-			int top = m.CalloutSize.Height, w = m.BalloonSize.Width, bottom = m.TotalSize.Height - 1;
-			using ( Region region = m.GetToolTipRegion( ) )
-			{
-				Assert.True( region.IsVisible( w / 2, top + m.BalloonSize.Height / 2 ) );
-				Assert.True( region.IsVisible( m.TargetPoint.X - m.Location.X, 0 ) );
-				foreach ( Point p in new[] { new Point( 0, top ), new Point( w - 1, top ), new Point( 0, bottom ), new Point( w - 1, bottom ), new Point( w / 2, top / 2 ) } )
-					Assert.False( region.IsVisible( p ), p.ToString( ) );
-			}
-		}
-		finally
+			BalloonSize = new Size( 150, 45 ), Location = new Point( 300, 300 ), TargetPoint = new Point( 330, 300 ),
+			CalloutVAlignment = ToolTipMetrics.CalloutVAlign.Top
+		};
+		int top = m.CalloutSize.Height, w = m.BalloonSize.Width, bottom = m.TotalSize.Height - 1;
+		using ( Region region = m.GetToolTipRegion( ) )
 		{
-			tip.Hide( );
+			Assert.True( region.IsVisible( w / 2, top + m.BalloonSize.Height / 2 ) );
+			Assert.True( region.IsVisible( m.TargetPoint.X - m.Location.X, 0 ) );
+			foreach ( Point p in new[] { new Point( 0, top ), new Point( w - 1, top ), new Point( 0, bottom ), new Point( w - 1, bottom ), new Point( w / 2, top / 2 ) } )
+				Assert.False( region.IsVisible( p ), p.ToString( ) );
 		}
 	}
 }

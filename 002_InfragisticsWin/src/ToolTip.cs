@@ -14,14 +14,11 @@ namespace Infragistics.Win
 
 		private Control owningControl;
 		private ToolTipWindow window;
-		private ToolTipMetrics metrics;
 		private string title, text;
 		private Image image;
-		private Font font;
-		private AppearanceBase appearance, titleAppearance;
+		private AppearanceBase appearance;
 		private StringFormat stringFormat = new StringFormat( );
 		private StringFormat titleStringFormat = new StringFormat( StringFormatFlags.NoWrap );
-		private Padding margin = new Padding( -1 );
 
 		/// <summary>
 		/// The width the title and the text wrap at; set by Show from the screen.
@@ -47,14 +44,12 @@ namespace Infragistics.Win
 		/// </summary>
 		public Control Control { get { return this.window; } }
 
-		internal ToolTipMetrics Metrics { get { return this.metrics; } }
-
 		public string ToolTipTitle { get { return this.title; } set { this.title = value; } }
 
 		public string ToolTipText { get { return this.text; } set { this.text = value; } }
 
 		/// <summary>
-		/// The title image used when the TitleAppearance has none.
+		/// The image drawn before the title.
 		/// </summary>
 		public Image CustomToolTipImage { get { return this.image; } set { this.image = value; } }
 
@@ -64,26 +59,10 @@ namespace Infragistics.Win
 
 		public ToolTipTextStyle ToolTipTextStyle { get; set; }
 
-		/// <summary>
-		/// The space between border and content; a negative side takes the style's default.
-		/// </summary>
-		public Padding Margin { get { return this.margin; } set { this.margin = value; } }
-
-		/// <summary>
-		/// The text font; null takes the owning control's.
-		/// </summary>
-		public Font Font { get { return this.font; } set { this.font = value; } }
-
 		public AppearanceBase Appearance
 		{
 			get { if ( null == this.appearance ) this.appearance = new Appearance( ); return this.appearance; }
 			set { this.appearance = value; }
-		}
-
-		public AppearanceBase TitleAppearance
-		{
-			get { if ( null == this.titleAppearance ) this.titleAppearance = new Appearance( ); return this.titleAppearance; }
-			set { this.titleAppearance = value; }
 		}
 
 		internal bool IsBalloon { get { return ToolTipDisplayStyle.BalloonTip == this.DisplayStyle; } }
@@ -110,18 +89,17 @@ namespace Infragistics.Win
 			get { return 2 * DrawUtility.GetBorderThickness( new ToolTipMetrics( this ).GetResolvedBorderStyle( ) ); }
 		}
 
-		internal int LeftMarginResolved { get { return this.ResolveMargin( this.margin.Left, 4 ); } }
+		/// <summary>
+		/// The space between border and content: 4 pixels at the sides and 3 at the top and
+		/// bottom, 4 more on each side of a balloon.
+		/// </summary>
+		internal int LeftMarginResolved { get { return this.IsBalloon ? 8 : 4; } }
 
-		internal int RightMarginResolved { get { return this.ResolveMargin( this.margin.Right, 4 ); } }
+		internal int RightMarginResolved { get { return this.LeftMarginResolved; } }
 
-		internal int TopMarginResolved { get { return this.ResolveMargin( this.margin.Top, 3 ); } }
+		internal int TopMarginResolved { get { return this.IsBalloon ? 7 : 3; } }
 
-		internal int BottomMarginResolved { get { return this.ResolveMargin( this.margin.Bottom, 3 ); } }
-
-		private int ResolveMargin( int value, int standard )
-		{
-			return value >= 0 ? value : this.IsBalloon ? standard + 4 : standard;
-		}
+		internal int BottomMarginResolved { get { return this.TopMarginResolved; } }
 
 		/// <summary>
 		/// Grows rect by the border and margins per side times factor; -1 shrinks it.
@@ -150,19 +128,15 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// The TitleAppearance, then the Appearance's ForeColor, then the defaults.
+		/// The title takes the Appearance's ForeColor, the rest from the defaults.
 		/// </summary>
 		internal void GetResolvedToolTipTitleAppearance( ref AppearanceData data )
 		{
-			AppearancePropFlags flags = AppearancePropFlags.AllRender;
-			if ( null != this.titleAppearance )
-				this.titleAppearance.MergeData( ref data, ref flags );
-
-			AppearancePropFlags fore = flags & AppearancePropFlags.ForeColor;
+			AppearancePropFlags fore = AppearancePropFlags.ForeColor;
 			if ( null != this.appearance )
 				this.appearance.MergeData( ref data, ref fore );
 
-			this.ResolveDefaults( ref data, flags & ~AppearancePropFlags.ForeColor | fore );
+			this.ResolveDefaults( ref data, AppearancePropFlags.AllRender & ~AppearancePropFlags.ForeColor | fore );
 		}
 
 		private void ResolveDefaults( ref AppearanceData data, AppearancePropFlags flags )
@@ -177,11 +151,11 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// The Font (else the owning control's); bold, and to be disposed, for the title.
+		/// The owning control's font; bold, and to be disposed, for the title.
 		/// </summary>
 		internal Font GetToolTipFont( bool title, ref AppearanceData appearance, out bool dispose )
 		{
-			Font f = null != this.font ? this.font : null != this.owningControl ? this.owningControl.Font : System.Windows.Forms.Control.DefaultFont;
+			Font f = null != this.owningControl ? this.owningControl.Font : System.Windows.Forms.Control.DefaultFont;
 			dispose = title;
 			return title ? new Font( f, FontStyle.Bold ) : f;
 		}
@@ -277,7 +251,6 @@ namespace Infragistics.Win
 
 			m.TargetPoint = targetPoint;
 			m.Location = new Point( x, y );
-			this.metrics = m;
 
 			this.window = new ToolTipWindow( m.GetToolTipImage( false ) );
 			this.window.Bounds = m.FinalRect;
