@@ -103,12 +103,12 @@ public class ToolTipTests
 	}
 
 	[Theory]
-	[InlineData( ToolTipDisplayStyle.Standard, ToolTipBorderStyle.None, "Info", "Info" )]
-	[InlineData( ToolTipDisplayStyle.Standard, ToolTipBorderStyle.Card, "ControlLight", "Black" )]
-	[InlineData( ToolTipDisplayStyle.Standard, ToolTipBorderStyle.Default, "InfoText", "InfoText" )]
-	[InlineData( ToolTipDisplayStyle.Office2007, ToolTipBorderStyle.Default, "Gray118", "Gray118" )]
-	[InlineData( ToolTipDisplayStyle.BalloonTip, ToolTipBorderStyle.Card, "InfoText", "InfoText" )]
-	public void BorderStyle_DrawsTheTopAndBottomEdges( ToolTipDisplayStyle style, ToolTipBorderStyle border, string top, string bottom )
+	[InlineData( ToolTipDisplayStyle.Standard, ToolTipBorderStyle.None, "Info", "Info", true )]
+	[InlineData( ToolTipDisplayStyle.Standard, ToolTipBorderStyle.Card, "ControlLight", "Black", true )]
+	[InlineData( ToolTipDisplayStyle.Standard, ToolTipBorderStyle.Default, "InfoText", "InfoText", true )]
+	[InlineData( ToolTipDisplayStyle.Office2007, ToolTipBorderStyle.Default, "Gray118", "Gray118", false )]
+	[InlineData( ToolTipDisplayStyle.BalloonTip, ToolTipBorderStyle.Card, "InfoText", "InfoText", false )]
+	public void BorderStyle_DrawsTheEdges_AndTheRoundedStylesCutTheCorner( ToolTipDisplayStyle style, ToolTipBorderStyle border, string top, string bottom, bool square )
 	{
 		Func<string, int> color = n => n == "Gray118" ? Color.FromArgb( 118, 118, 118 ).ToArgb( )
 			: ( n == "Black" ? Color.Black : (Color)typeof( SystemColors ).GetProperty( n ).GetValue( null, null ) ).ToArgb( );
@@ -120,10 +120,16 @@ public class ToolTipTests
 
 		int topRow = m.CalloutSize.Height;
 		using ( Bitmap image = m.GetToolTipImage( false ) )
+		using ( Region region = m.GetToolTipRegion( ) )
 		{
 			int x = image.Width - 12;
 			Assert.Equal( color( top ), image.GetPixel( x, topRow ).ToArgb( ) );
 			Assert.Equal( color( bottom ), image.GetPixel( x, topRow + m.BalloonSize.Height - 1 ).ToArgb( ) );
+
+			// a rectangle's top edge runs into its corner pixel; a rounded outline leaves it
+			// undrawn and outside the region
+			Assert.Equal( square, color( top ) == image.GetPixel( 0, topRow ).ToArgb( ) );
+			Assert.True( square || !region.IsVisible( 0, topRow ) );
 		}
 	}
 

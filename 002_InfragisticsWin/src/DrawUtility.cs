@@ -28,7 +28,8 @@ namespace Infragistics.Win
 
 		/// <summary>
 		/// An outline along the rectangle's outer pixels (to Right - 1 and Bottom - 1) with
-		/// corners of the given radius.
+		/// corners of the given radius; a radius of 1, whose arc would round no pixel, cuts
+		/// each corner pixel off with a diagonal.
 		/// </summary>
 		public static GraphicsPath GetRoundedRectPath( Rectangle rect, int radius )
 		{
@@ -39,6 +40,17 @@ namespace Infragistics.Win
 			if ( d <= 0 )
 			{
 				path.AddRectangle( Rectangle.FromLTRB( rect.Left, rect.Top, right, bottom ) );
+				return path;
+			}
+
+			if ( d <= 2 )
+			{
+				int c = d / 2;
+				path.AddPolygon( new Point[] {
+					new Point( rect.Left + c, rect.Top ), new Point( right - c, rect.Top ),
+					new Point( right, rect.Top + c ), new Point( right, bottom - c ),
+					new Point( right - c, bottom ), new Point( rect.Left + c, bottom ),
+					new Point( rect.Left, bottom - c ), new Point( rect.Left, rect.Top + c ) } );
 				return path;
 			}
 
