@@ -19,7 +19,7 @@ namespace Infragistics.Win
 		public Color BorderColor3DBase { get; set; }
 
 		/// <summary>
-		/// An Image, or an index into the image list passed to GetImage.
+		/// The Image that GetImage returns.
 		/// </summary>
 		public object Image { get; set; }
 		public Image ImageBackground { get; set; }
@@ -59,9 +59,6 @@ namespace Infragistics.Win
 
 		public Image GetImage( ImageList imageList )
 		{
-			if ( this.Image is int )
-				return null != imageList && (int)this.Image >= 0 && (int)this.Image < imageList.Images.Count ? imageList.Images[(int)this.Image] : null;
-
 			return this.Image as Image;
 		}
 

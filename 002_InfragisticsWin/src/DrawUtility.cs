@@ -67,8 +67,7 @@ namespace Infragistics.Win
 		#region DrawBackColor / DrawImageBackground
 
 		/// <summary>
-		/// Fills rect with the appearance's BackColor, where set; a disabled one draws the
-		/// Control colour.
+		/// Fills rect with the appearance's BackColor, where set.
 		/// </summary>
 		public static void DrawBackColor( Control control, Graphics g, ref AppearanceData appearance, Rectangle rect, Rectangle invalidRect, bool enabled )
 		{
@@ -76,12 +75,12 @@ namespace Infragistics.Win
 				return;
 
 			rect.Intersect( invalidRect );
-			using ( SolidBrush brush = new SolidBrush( enabled ? appearance.BackColor : SystemColors.Control ) )
+			using ( SolidBrush brush = new SolidBrush( appearance.BackColor ) )
 				g.FillRectangle( brush, rect );
 		}
 
 		/// <summary>
-		/// Stretches the appearance's ImageBackground over rect; a disabled one is drawn grey.
+		/// Stretches the appearance's ImageBackground over rect.
 		/// </summary>
 		public static void DrawImageBackground( Graphics g, ref AppearanceData appearance, AlphaBlendMode alphaBlendMode, Rectangle rect, Control control, Rectangle invalidRect, ImageAttributes imageAttributes, bool enabled )
 		{
@@ -91,17 +90,7 @@ namespace Infragistics.Win
 
 			GraphicsState state = g.Save( );
 			g.SetClip( invalidRect, CombineMode.Intersect );
-			if ( AlphaBlendMode.Disabled == alphaBlendMode )
-				g.CompositingMode = CompositingMode.SourceCopy;
-
-			if ( enabled )
-				g.DrawImage( image, rect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, imageAttributes );
-			else
-			{
-				using ( Bitmap b = new Bitmap( image, rect.Size ) )
-					ControlPaint.DrawImageDisabled( g, b, rect.X, rect.Y, Color.Transparent );
-			}
-
+			g.DrawImage( image, rect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, imageAttributes );
 			g.Restore( state );
 		}
 
@@ -133,12 +122,6 @@ namespace Infragistics.Win
 				dark = ControlPaint.Dark( baseColor );
 			}
 
-			if ( ColorRenderMode.GrayScale == colorRenderMode )
-			{
-				light = ToGray( light );
-				dark = ToGray( dark );
-			}
-
 			int r = rect.Right - 1, b = rect.Bottom - 1;
 			using ( Pen lp = new Pen( light ) )
 			using ( Pen dp = new Pen( dark ) )
@@ -148,12 +131,6 @@ namespace Infragistics.Win
 				if ( 0 != ( sides & Border3DSide.Right ) ) g.DrawLine( dp, r, rect.Top, r, b );
 				if ( 0 != ( sides & Border3DSide.Bottom ) ) g.DrawLine( dp, rect.Left, b, r, b );
 			}
-		}
-
-		private static Color ToGray( Color c )
-		{
-			int v = (int)( c.R * .3 + c.G * .59 + c.B * .11 );
-			return Color.FromArgb( c.A, v, v, v );
 		}
 
 		#endregion // Borders

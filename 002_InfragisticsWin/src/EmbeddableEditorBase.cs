@@ -19,18 +19,12 @@ namespace Infragistics.Win
 
 	public class EditorDataFilterConvertArgs
 	{
-		public readonly EmbeddableEditorBase Editor;
-		public readonly EmbeddableEditorOwnerBase Owner;
-		public readonly object OwnerContext;
 		public readonly ConversionDirection Direction;
 		public readonly object Value;
 		public bool Handled;
 
-		public EditorDataFilterConvertArgs( EmbeddableEditorBase editor, EmbeddableEditorOwnerBase owner, object ownerContext, ConversionDirection direction, object value )
+		public EditorDataFilterConvertArgs( ConversionDirection direction, object value )
 		{
-			this.Editor = editor;
-			this.Owner = owner;
-			this.OwnerContext = ownerContext;
 			this.Direction = direction;
 			this.Value = value;
 		}
@@ -188,7 +182,7 @@ namespace Infragistics.Win
 			if ( null == this.dataFilter )
 				return value;
 
-			EditorDataFilterConvertArgs args = new EditorDataFilterConvertArgs( this, owner, ownerContext, direction, value );
+			EditorDataFilterConvertArgs args = new EditorDataFilterConvertArgs( direction, value );
 			object result = this.dataFilter.Convert( args );
 			return args.Handled ? result : value;
 		}

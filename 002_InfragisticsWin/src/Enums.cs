@@ -10,12 +10,9 @@ namespace Infragistics.Win
 
 	public enum UIElementButtonStyle { Default, Button, Flat, FlatBorderless }
 
-	/// <summary>
-	/// Disabled draws images without blending their alpha channel.
-	/// </summary>
-	public enum AlphaBlendMode { Default, Optimized, Disabled }
+	public enum AlphaBlendMode { Optimized }
 
-	public enum ColorRenderMode { Default, Color, GrayScale }
+	public enum ColorRenderMode { Color }
 
 	public enum TextRenderingMode { Default, GDIPlus, GDI }
 

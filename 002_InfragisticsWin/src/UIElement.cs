@@ -12,16 +12,6 @@ namespace Infragistics.Win
 	/// </summary>
 	public struct MouseMessageInfo
 	{
-		public MouseButtons Button;
-		public Point Location;
-		public int Clicks;
-
-		public MouseMessageInfo( MouseEventArgs e )
-		{
-			this.Button = e.Button;
-			this.Location = e.Location;
-			this.Clicks = e.Clicks;
-		}
 	}
 
 	#endregion // MouseMessageInfo
@@ -214,9 +204,8 @@ namespace Infragistics.Win
 			this.InitAppearance( ref app, ref flags );
 
 			Control c = this.Control;
-			bool enabled = null == c || c.Enabled;
-			DrawUtility.DrawBackColor( c, g, ref app, this.rectValue, invalidRect, enabled );
-			DrawUtility.DrawImageBackground( g, ref app, AlphaBlendMode.Optimized, this.rectValue, c, invalidRect, null, enabled );
+			DrawUtility.DrawBackColor( c, g, ref app, this.rectValue, invalidRect, true );
+			DrawUtility.DrawImageBackground( g, ref app, AlphaBlendMode.Optimized, this.rectValue, c, invalidRect, null, true );
 
 			if ( DrawUtility.GetBorderThickness( this.BorderStyle ) > 0 )
 				DrawUtility.DrawBorders( g, this.BorderStyle, Border3DSide.All, ref app, AlphaBlendMode.Optimized, this.rectValue, invalidRect, ColorRenderMode.Color );
@@ -271,7 +260,7 @@ namespace Infragistics.Win
 		internal UIElement ProcessMouseDown( MouseEventArgs e )
 		{
 			UIElement hit = this.ElementFromPoint( e.Location );
-			MouseMessageInfo info = new MouseMessageInfo( e );
+			MouseMessageInfo info = new MouseMessageInfo( );
 
 			for ( UIElement el = hit; null != el; el = el.parent )
 			{
@@ -356,25 +345,22 @@ namespace Infragistics.Win
 	public abstract class ControlUIElementBase : UIElement
 	{
 		private Control control;
-		private Control owningControl;
 		private bool drawBackColor;
 		private UIElement capture;
 		private UIElement hover;
 
 		/// <summary>
-		/// control is where the elements draw; owningControl the control they belong to;
-		/// drawBackColor fills the control's BackColor behind the elements.
+		/// control is where the elements draw; owningControl, the control they belong to, is
+		/// that same control for every caller; drawBackColor fills the control's BackColor
+		/// behind the elements.
 		/// </summary>
 		protected ControlUIElementBase( Control control, Control owningControl, bool drawBackColor ) : base( null )
 		{
 			this.control = control;
-			this.owningControl = owningControl;
 			this.drawBackColor = drawBackColor;
 		}
 
 		public override Control Control { get { return this.control; } }
-
-		public Control OwningControl { get { return this.owningControl; } }
 
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
