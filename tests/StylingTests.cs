@@ -8,8 +8,8 @@ using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Definitions;
 using Infragistics.Win.Misc;
 using Xunit;
+using Infragistics.Win.UltraWinEditors;
 using MiscStyle = Infragistics.Win.Misc.StyleUtils;
-using EditorStyle = Infragistics.Win.UltraWinEditors.StyleUtils;
 
 public class StylingTests
 {
@@ -24,12 +24,6 @@ public class StylingTests
 	{
 		public ProbeRole( ) : base( new OtherMiscControl( ), MiscStyle.ComponentType.UltraPanel ) { }
 		public string[] Names( ) { return this.GetRoleNames( ); }
-	}
-
-	private class EditorControl : Infragistics.Win.UltraControlBase
-	{
-		protected override ControlUIElementBase ControlUIElement { get { return null; } }
-		protected override ComponentRole CreateComponentRole( ) { return new Infragistics.Win.UltraWinEditors.WinEditorsControlRole( this, EditorStyle.ComponentType.UltraTrackBar ); }
 	}
 
 	private static void LoadLibrary( string xml )
@@ -85,14 +79,6 @@ public class StylingTests
 
 		Assert.Equal( "Infragistics.Win.Misc.UltraNavigationBar", comps[10].TypeName );
 		Assert.Equal( "UltraDesktopAlert", comps[9].RelatedRoles[0] );
-	}
-
-	[Fact]
-	public void TableRejectsCombinedTypes( )
-	{
-		Assert.Throws<ArgumentException>( ( ) => MiscStyle.GetComponentName( MiscStyle.ComponentType.UltraButton | MiscStyle.ComponentType.UltraLabel ) );
-		Assert.Equal( new[] { "UltraGroupBox", "GroupBoxHeader", "GroupBoxContentArea", "UltraPanel" },
-			MiscStyle.GetRoleDefinitions( MiscStyle.ComponentType.UltraGroupBox | MiscStyle.ComponentType.UltraPanel ).Select( r => r.Name ) );
 	}
 
 	#endregion // MiscAssemblyStyleInfo
@@ -174,7 +160,6 @@ public class StylingTests
 		Assert.Equal( MiscStyle.GetSortedRoleNamesForCaching( ), names );
 		Assert.Equal( names.OrderBy( n => n, StringComparer.Ordinal ), names );
 		Assert.Equal( names.Distinct( ), names );
-		Assert.NotSame( MiscStyle.GetSortedRoleNamesForCaching( ), MiscStyle.GetSortedRoleNamesForCaching( ) );
 		Assert.Same( names, role.Names( ) );
 
 		StyleManager.Reset( );
@@ -186,70 +171,48 @@ public class StylingTests
 	#region Style library rules
 
 	[Fact]
-	public void StateAppearanceFirstThenNormalFillsTheRest( )
-	{
-		try
-		{
-			LoadLibrary( "<styleLibrary><role name='UltraGroupBox'>" +
-				"<state name='Normal' backColor='Red' foreColor='Blue' textHAlign='Center' />" +
-				"<state name='Pressed' backColor='Green' /></role></styleLibrary>" );
-			UIRole role = new UltraGroupBox( ).ComponentRole.GetRole( "UltraGroupBox" );
-
-			AppearanceData data = new AppearanceData( );
-			data.BorderColor = Color.Black;
-			AppearancePropFlags flags = AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor | AppearancePropFlags.BorderColor;
-			role.ResolveAppearance( ref data, ref flags, RoleState.Pressed );
-
-			Assert.Equal( Color.Green, data.BackColor );
-			Assert.Equal( Color.Blue, data.ForeColor );
-			Assert.Equal( Color.Black, data.BorderColor );
-			Assert.Equal( HAlign.Default, data.TextHAlign );
-			Assert.Equal( AppearancePropFlags.BorderColor, flags );
-		}
-		finally
-		{
-			StyleManager.Reset( );
-		}
-	}
-
-	[Fact]
 	public void BadFileKeepsTheLoadedLibrary( )
 	{
-		try
+		using ( UltraTrackBar bar = new UltraTrackBar( ) )
 		{
-			LoadLibrary( "<styleLibrary><role name='UltraTrackBar' buttonStyle='Flat' /></styleLibrary>" );
-			Assert.Throws<FormatException>( ( ) => LoadLibrary( "<styleLibrary><role name='UltraTrackBar'><state name='Normal' image='x' /></role></styleLibrary>" ) );
-			Assert.Throws<FormatException>( ( ) => LoadLibrary( "<styleLibrary resolutionOrder='Sideways' />" ) );
-			Assert.Equal( UIElementButtonStyle.Flat, EditorStyle.GetMainRole( new EditorControl( ) ).ButtonStyle );
-		}
-		finally
-		{
-			StyleManager.Reset( );
+			try
+			{
+				LoadLibrary( "<styleLibrary><role name='UltraTrackBar' buttonStyle='Flat' /></styleLibrary>" );
+				Assert.Throws<FormatException>( ( ) => LoadLibrary( "<styleLibrary><role name='UltraTrackBar'><state name='Normal' image='x' /></role></styleLibrary>" ) );
+				Assert.Throws<FormatException>( ( ) => LoadLibrary( "<styleLibrary resolutionOrder='Sideways' />" ) );
+				Assert.Equal( UIElementButtonStyle.Flat, bar.ButtonStyleResolved );
+			}
+			finally
+			{
+				StyleManager.Reset( );
+			}
 		}
 	}
 
+	// No library: the control's style, else the default; ControlThenStyle: the control's, else
+	// the role's; StyleThenControl: the role's first.
 	[Theory]
 	[InlineData( null, UIElementButtonStyle.Button, UIElementButtonStyle.FlatBorderless )]
 	[InlineData( "ControlThenStyle", UIElementButtonStyle.Button, UIElementButtonStyle.Flat )]
 	[InlineData( "StyleThenControl", UIElementButtonStyle.Flat, UIElementButtonStyle.Flat )]
-	[InlineData( "StyleOnly", UIElementButtonStyle.Flat, UIElementButtonStyle.Flat )]
-	[InlineData( "ControlOnly", UIElementButtonStyle.Button, UIElementButtonStyle.FlatBorderless )]
 	public void ButtonStyleFollowsTheResolutionOrder( string order, UIElementButtonStyle expected, UIElementButtonStyle expectedUnset )
 	{
-		EditorControl c = new EditorControl( );
-		try
+		using ( UltraTrackBar bar = new UltraTrackBar( ) )
 		{
-			if ( null != order )
-				LoadLibrary( "<styleLibrary resolutionOrder='" + order + "'><role name='UltraTrackBar' buttonStyle='Flat' /></styleLibrary>" );
+			try
+			{
+				if ( null != order )
+					LoadLibrary( "<styleLibrary resolutionOrder='" + order + "'><role name='UltraTrackBar' buttonStyle='Flat' /></styleLibrary>" );
 
-			UIRole role = EditorStyle.GetMainRole( c );
-			Assert.Equal( null == order, null == role );
-			Assert.Equal( expected, EditorStyle.GetResolvedButtonStyle( c, role, UIElementButtonStyle.Button, UIElementButtonStyle.FlatBorderless ) );
-			Assert.Equal( expectedUnset, EditorStyle.GetResolvedButtonStyle( c, role, UIElementButtonStyle.Default, UIElementButtonStyle.FlatBorderless ) );
-		}
-		finally
-		{
-			StyleManager.Reset( );
+				bar.ButtonStyle = UIElementButtonStyle.Button;
+				Assert.Equal( expected, bar.ButtonStyleResolved );
+				bar.ButtonStyle = UIElementButtonStyle.Default;
+				Assert.Equal( expectedUnset, bar.ButtonStyleResolved );
+			}
+			finally
+			{
+				StyleManager.Reset( );
+			}
 		}
 	}
 

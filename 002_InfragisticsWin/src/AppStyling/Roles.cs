@@ -8,7 +8,7 @@ namespace Infragistics.Win.AppStyling
 	/// <summary>
 	/// The state of an element that a role's appearance is given for.
 	/// </summary>
-	public enum RoleState { Normal, HotTracked, Pressed, Disabled }
+	public enum RoleState { Normal }
 
 	#endregion // RoleState
 
@@ -43,35 +43,23 @@ namespace Infragistics.Win.AppStyling
 	/// </summary>
 	public class UIRole
 	{
-		private string name;
 		private UIElementButtonStyle buttonStyle;
 		private Dictionary<RoleState, AppearanceData> appearances;
 
-		internal UIRole( string name, UIElementButtonStyle buttonStyle, Dictionary<RoleState, AppearanceData> appearances )
+		internal UIRole( UIElementButtonStyle buttonStyle, Dictionary<RoleState, AppearanceData> appearances )
 		{
-			this.name = name;
 			this.buttonStyle = buttonStyle;
 			this.appearances = appearances;
 		}
-
-		public string Name { get { return this.name; } }
 
 		/// <summary>The role's button style; Default when the library sets none.</summary>
 		public UIElementButtonStyle ButtonStyle { get { return this.buttonStyle; } }
 
 		/// <summary>
-		/// Fills the requested properties that the state's appearance sets, then those that the
-		/// Normal appearance sets, and removes them from requestedProps.
+		/// Fills the requested properties that the state's appearance sets and removes them from
+		/// requestedProps.
 		/// </summary>
 		public void ResolveAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps, RoleState state )
-		{
-			this.Merge( ref appearance, ref requestedProps, state );
-
-			if ( RoleState.Normal != state )
-				this.Merge( ref appearance, ref requestedProps, RoleState.Normal );
-		}
-
-		private void Merge( ref AppearanceData appearance, ref AppearancePropFlags requestedProps, RoleState state )
 		{
 			AppearanceData source;
 			if ( this.appearances.TryGetValue( state, out source ) )
@@ -101,9 +89,6 @@ namespace Infragistics.Win.AppStyling
 		}
 
 		public object Component { get { return this.component; } }
-
-		/// <summary>The component's role name, also the name of its main role.</summary>
-		public string Name { get { return this.name; } }
 
 		/// <summary>
 		/// The names of the roles the component uses, sorted ordinally for the lookup.
@@ -159,27 +144,18 @@ namespace Infragistics.Win.AppStyling
 	/// </summary>
 	public class UltraControlRole : ComponentRole
 	{
-		private object[] propertiesCache;
+		private int propertiesCacheCount;
 
 		public UltraControlRole( UltraControlBase control, string name ) : base( control, name )
 		{
 		}
 
 		/// <summary>
-		/// The number of resolved property values the role caches; cleared on each style change.
+		/// The number of resolved property values the role would cache.
 		/// </summary>
 		protected int PropertiesCacheCount
 		{
-			get { return null != this.propertiesCache ? this.propertiesCache.Length : 0; }
-			set { this.propertiesCache = new object[value]; }
-		}
-
-		protected override void OnStyleChanged( )
-		{
-			base.OnStyleChanged( );
-
-			if ( null != this.propertiesCache )
-				Array.Clear( this.propertiesCache, 0, this.propertiesCache.Length );
+			set { this.propertiesCacheCount = value; }
 		}
 	}
 

@@ -46,7 +46,7 @@ namespace Infragistics.Win.AppStyling
 
 				string name = roleNode.GetAttribute( "name" );
 				string buttonStyle = roleNode.GetAttribute( "buttonStyle" );
-				library[name] = new UIRole( name, buttonStyle.Length == 0 ? UIElementButtonStyle.Default : (UIElementButtonStyle)Enum.Parse( typeof( UIElementButtonStyle ), buttonStyle ), states );
+				library[name] = new UIRole( buttonStyle.Length == 0 ? UIElementButtonStyle.Default : (UIElementButtonStyle)Enum.Parse( typeof( UIElementButtonStyle ), buttonStyle ), states );
 			}
 
 			roles = library;

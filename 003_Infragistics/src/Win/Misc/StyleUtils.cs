@@ -71,16 +71,14 @@ namespace Infragistics.Win.Misc
 			new Entry( "Infragistics.Win.Misc.UltraDropDownButton", new[] { "UltraDropDownButton", "DropDownButtonArrow" }, ButtonProps, AppearancePropFlags.AllRender, false, true ),
 		};
 
-		/// <summary>The entry of a single component type.</summary>
+		/// <summary>The entry of a single component type: the one at its flag's position.</summary>
 		private static Entry Get( ComponentType componentType )
 		{
-			for ( int i = 0; i < Table.Length; i++ )
-			{
-				if ( (int)componentType == 1 << i )
-					return Table[i];
-			}
+			int i = 0;
+			while ( i < Table.Length && (int)componentType != 1 << i )
+				i++;
 
-			throw new ArgumentException( "Not a single component type: " + componentType );
+			return Table[i];
 		}
 
 		#endregion // Table
