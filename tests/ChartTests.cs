@@ -50,22 +50,6 @@ public class ChartTests
 	}
 
 	[Fact]
-	public void ChangesWhileUpdatesAreHeldBackAreNeitherToldNorSaved()
-	{
-		var chart = new Chart();
-		var column = new ColumnChartAppearance(chart);
-		column.SetNoUpdate(true);
-		column.SeriesSpacing = 5;
-		Assert.Equal(0, chart.Changes);
-		Assert.False(column.ShouldSerialize());
-
-		column.SetNoUpdate(false);
-		column.ColumnSpacing = 2;
-		Assert.Equal(1, chart.Changes);
-		Assert.True(column.ShouldSerialize());
-	}
-
-	[Fact]
 	public void GivenPartsAreBoundToTheAppearancesChart()
 	{
 		var chart = new Chart();

@@ -17,22 +17,11 @@ namespace Infragistics.Win.UltraWinChart
 	[AttributeUsage( AttributeTargets.Property )]
 	public sealed class PersistenceModeAttribute : Attribute
 	{
-		private PersistenceMode mode;
-
 		/// <summary>
 		/// Initializes a new instance with the specified <see cref="PersistenceMode"/>.
 		/// </summary>
 		public PersistenceModeAttribute( PersistenceMode mode )
 		{
-			this.mode = mode;
-		}
-
-		/// <summary>
-		/// Gets how the property is written.
-		/// </summary>
-		public PersistenceMode Mode
-		{
-			get { return this.mode; }
 		}
 	}
 }
