@@ -55,7 +55,7 @@ public class ReportSaveDialogTests
 		Assert.False(dialog.Region.IsVisible(1, 1));
 		dialog.Width += 100;
 		Assert.False(dialog.Region.IsVisible(dialog.Width - 2, 1));
-		Assert.True(dialog.Region.IsVisible(dialog.Width - 10, dialog.Height / 2));
+		Assert.True(dialog.Region.IsVisible(dialog.Width - 1, dialog.Height / 2) && dialog.Region.IsVisible(dialog.Width / 2, dialog.Height - 1));
 		DialogResult result = Run(dialog, p =>
 		{
 			ListViewItem item = p.List.Items.Cast<ListViewItem>().Single();

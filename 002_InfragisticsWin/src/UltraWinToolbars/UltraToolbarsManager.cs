@@ -98,7 +98,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 			}
 
-			using ( GraphicsPath path = DrawUtility.GetRoundedRectPath( new Rectangle( Point.Empty, form.Size ), cornerRadius ) )
+			// The path ends one pixel inside its rectangle, so one pixel more keeps the last column and row.
+			using ( GraphicsPath path = DrawUtility.GetRoundedRectPath( new Rectangle( 0, 0, form.Width + 1, form.Height + 1 ), cornerRadius ) )
 				form.Region = new Region( path );
 		}
 
