@@ -403,7 +403,7 @@ namespace DevExpress.XtraReports.UI
 			PdfWriter.Write(PrintingSystem.Pages, path, options);
 		}
 
-		/// <summary>Asks for a printer and prints the pages on OK.</summary>
+		/// <summary>Asks for a printer and prints the pages on OK when the chosen printer is valid.</summary>
 		public void PrintDialog()
 		{
 			if (PrintingSystem.Pages.Count == 0) CreateDocument();
@@ -418,7 +418,7 @@ namespace DevExpress.XtraReports.UI
 				};
 				dialog.Document = doc;
 				dialog.UseEXDialog = true;
-				if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) doc.Print();
+				if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK && doc.PrinterSettings.IsValid) doc.Print();
 			}
 		}
 	}
