@@ -49,16 +49,15 @@ public class ReportControlTests
 		control.Text = "Customer";
 		control.WordWrap = true;
 		control.DataBindings.Add("Text", null, "Row.Customer");
-		XtraReport report = Report(control, true);
+		XtraReport report = Report(control, false);
+		Assert.Equal("Anna Meier", Document(report, ReportKit.Data("<Customer>Anna Meier</Customer>")).Text);
 
+		report.Site = new ReportKit.DesignSite(report);
 		VisualBrick design = Document(report);
 		Assert.Equal(shown, design.Text);
 		Assert.Equal(Color.PaleGoldenrod, design.BackColor);
 		Assert.Equal(Color.Blue, design.Style.ForeColor);
 		Assert.True((design.Style.StringFormat.FormatFlags & StringFormatFlags.NoWrap) != 0);
-
-		report.Site = null;
-		Assert.Equal("Anna Meier", Document(report, ReportKit.Data("<Customer>Anna Meier</Customer>")).Text);
 	}
 
 	[Theory]
@@ -149,15 +148,28 @@ public class ReportControlTests
 	}
 
 	[Fact]
+	public void DocumentPass_BindsEachRowAlone_AndKeepsTheLayoutValue()
+	{
+		TProgressBar bar = new TProgressBar { Position = 5 };
+		bar.DataBindings.Add(null, null, "Row.Done");
+		XtraReport report = Report(bar, false);
+		report.XmlDataPath = ReportKit.Data("<Done>40</Done>", "<Other>1</Other>");
+		report.CreateDocument();
+		Assert.Equal(new[] { 40f, 5f }, ReportKit.Bricks(report).Select(b => ((PanelBrick)b).Bricks.Single().Rect.Width));
+		Assert.Equal(5, bar.Position);
+	}
+
+	[Fact]
 	public void TablePoints_InDesignMode_BindsFiveCells()
 	{
 		TTablePoints table = new TTablePoints { Text = "Points", dataBindings = "Row.a;Row.b;Row.c;Row.d;Row.e" };
 		XRTableRow row = new XRTableRow();
 		for (int i = 0; i < 3; i++) row.Cells.Add(new XRTableCell());
-		table.Rows.Add(row);
+		table.Controls.Add(row);
 		TableBrick brick = (TableBrick)Document(Report(table, true));
 		Assert.Equal("[Points]", brick.Text);
-		Assert.Equal(5, row.Cells.Count);
+		PanelBrick cells = (PanelBrick)Assert.Single(brick.Bricks);
+		Assert.Equal(Enumerable.Range(0, 5).Select(i => new RectangleF(120 * i, 0, 120, 20)), cells.Bricks.Select(b => b.Rect));
 		Assert.Equal("Row.a Row.b Row.c Row.d Row.e", string.Join(" ", Enumerable.Range(0, 5).Select(i => row.Cells[i].DataBindings.Single().DataMember)));
 		Assert.All(Enumerable.Range(0, 5), i => Assert.Equal("Text", row.Cells[i].DataBindings[0].PropertyName));
 	}

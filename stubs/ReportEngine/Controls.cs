@@ -112,33 +112,46 @@ namespace DevExpress.XtraReports.UI
 			}
 		}
 
-		/// <summary>One control of the document pass: binds the row, builds the children, then the own brick.</summary>
+		/// <summary>
+		/// One control of the document pass: binds the row, puts the own state to the brick (a container
+		/// may change its children there), then arranges and builds the children into it. The bound
+		/// properties get their layout values back afterwards.
+		/// </summary>
 		internal VisualBrick Build(DataRow row, PrintingSystem ps)
 		{
-			if (row != null && !Bind(row)) return null;
-			Arrange();
-			VisualBrick[] kids = Controls.Select(c => c.Build(row, ps)).Where(b => b != null).ToArray();
-			VisualBrick brick = CreateBrick(kids);
-			PutStateToBrick(brick, ps);
-			UpdateBrickBounds(brick);
-			return brick;
+			Dictionary<PropertyDescriptor, object> layout = new Dictionary<PropertyDescriptor, object>();
+			try
+			{
+				if (row != null && !Bind(row, layout)) return null;
+				VisualBrick brick = CreateBrick(new VisualBrick[0]);
+				PutStateToBrick(brick, ps);
+				Arrange();
+				foreach (VisualBrick b in Controls.Select(c => c.Build(row, ps)).Where(b => b != null))
+					((PanelBrick)brick).Bricks.Add(b);
+				UpdateBrickBounds(brick);
+				return brick;
+			}
+			finally
+			{
+				foreach (KeyValuePair<PropertyDescriptor, object> p in layout) p.Key.SetValue(this, p.Value);
+			}
 		}
 
 		internal virtual void Arrange() { }
 
-		/// <summary>Sets each bound property from the row's column named by the member's last part; false suppresses the control for a null value.</summary>
-		bool Bind(DataRow row)
+		/// <summary>
+		/// Sets each bound property from the row's column named by the member's last part, keeping its
+		/// layout value in layout; a missing column or null value leaves the layout value, and false
+		/// suppresses the control for a null value.
+		/// </summary>
+		bool Bind(DataRow row, Dictionary<PropertyDescriptor, object> layout)
 		{
 			foreach (XRBinding b in DataBindings)
 			{
 				string column = b.DataMember.Substring(b.DataMember.LastIndexOf('.') + 1);
-				if (!row.Table.Columns.Contains(column)) continue;
-				object v = row[column];
-				if (v == DBNull.Value)
-				{
-					if (ProcessNullValues != ValueSuppressType.Leave) return false;
-					continue;
-				}
+				object v = row.Table.Columns.Contains(column) ? row[column] : null;
+				if (v == DBNull.Value && ProcessNullValues != ValueSuppressType.Leave) return false;
+				if (v == null || v == DBNull.Value) continue;
 				string name = b.PropertyName;
 				if (string.IsNullOrEmpty(name))
 				{
@@ -146,18 +159,14 @@ namespace DevExpress.XtraReports.UI
 					name = a != null ? a.Name : "Text";
 				}
 				PropertyDescriptor p = TypeDescriptor.GetProperties(this)[name];
+				if (!layout.ContainsKey(p)) layout[p] = p.GetValue(this);
 				p.SetValue(this, p.PropertyType.IsInstanceOfType(v) ? v : p.Converter.ConvertFromInvariantString(Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)));
 			}
 			return true;
 		}
 
-		protected virtual VisualBrick CreateBrick(VisualBrick[] childrenBricks)
-		{
-			if (childrenBricks.Length == 0) return new VisualBrick();
-			PanelBrick panel = new PanelBrick(this);
-			panel.Bricks.AddRange(childrenBricks);
-			return panel;
-		}
+		/// <summary>A control with children gets a panel brick that the document pass puts their bricks in.</summary>
+		protected virtual VisualBrick CreateBrick(VisualBrick[] childrenBricks) { return Controls.Count == 0 ? new VisualBrick() : new PanelBrick(this); }
 
 		protected virtual void PutStateToBrick(VisualBrick brick, PrintingSystem ps)
 		{
@@ -290,12 +299,7 @@ namespace DevExpress.XtraReports.UI
 	{
 		public XRTableRowCollection Rows { get { return new XRTableRowCollection(Controls); } }
 
-		protected override VisualBrick CreateBrick(VisualBrick[] childrenBricks)
-		{
-			TableBrick table = new TableBrick(this);
-			table.Bricks.AddRange(childrenBricks);
-			return table;
-		}
+		protected override VisualBrick CreateBrick(VisualBrick[] childrenBricks) { return new TableBrick(this); }
 
 		/// <summary>Rows share the height and each row's cells its width.</summary>
 		internal override void Arrange()
