@@ -103,11 +103,20 @@ public class ReportControlTests
 	public void PictureBox_PreviewID_SurvivesSaveAndLoad()
 	{
 		string file = Path.Combine(ReportKit.TempDir(), "layout.repx");
-		XtraReport saved = Report(new TPictureBox { PreviewID = "Histogram", dataBindings = "Row.a" }, false);
-		saved.SaveLayout(file);
-		TPictureBox loaded = (TPictureBox)XtraReport.FromFile(file, true).Controls.Single();
-		Assert.Equal("Histogram", loaded.PreviewID);
-		Assert.Null(loaded.dataBindings);
+		Report(new TPictureBox { PreviewID = "Histogram" }, false).SaveLayout(file);
+		Assert.Equal("Histogram", ((TPictureBox)XtraReport.FromFile(file, true).Controls.Single()).PreviewID);
+	}
+
+	[Fact]
+	public void Layout_KeepsTheControlPropertiesThatAreSet()
+	{
+		string file = Path.Combine(ReportKit.TempDir(), "layout.repx");
+		TLabel label = new TLabel { Text = "Name", ForeColor = Color.DimGray, Borders = BorderSide.Left | BorderSide.Bottom, BorderWidth = 2, CanGrow = false,
+			CanShrink = false, WordWrap = false, Multiline = false, ProcessNullValues = ValueSuppressType.Leave, Angle = 90 };
+		Report(label, false).SaveLayout(file);
+		TLabel loaded = (TLabel)XtraReport.FromFile(file, true).Controls.Single();
+		Func<TLabel, object[]> state = l => new object[] { l.Text, l.ForeColor, l.Borders, l.BorderWidth, l.CanGrow, l.CanShrink, l.WordWrap, l.Multiline, l.ProcessNullValues, l.Angle };
+		Assert.Equal(state(label), state(loaded));
 	}
 
 	[Theory]

@@ -184,12 +184,14 @@ namespace DevExpress.XtraReports.UI
 
 		protected Rectangle GetBrickBounds(VisualBrick brick) { return Rectangle.Round(brick.Rect); }
 
+		/// <summary>The properties a layout keeps as attributes, each written by its type converter.</summary>
+		internal virtual string[] Stored { get { return new[] { "Text", "ForeColor", "Borders", "BorderWidth", "CanGrow", "CanShrink", "WordWrap", "ProcessNullValues" }; } }
+
 		protected virtual void SerializeProperties(XRSerializer serializer)
 		{
-			serializer.SerializeString("Text", Text);
+			foreach (PropertyDescriptor p in Stored.Select(n => TypeDescriptor.GetProperties(this)[n]))
+				serializer.SerializeString(p.Name, p.Converter.ConvertToInvariantString(p.GetValue(this)));
 			serializer.SerializeString("Bounds", string.Join(",", Location.X, Location.Y, Width, Height));
-			serializer.SerializeString("ForeColor", ColorTranslator.ToHtml(ForeColor));
-			serializer.SerializeString("Borders", Borders.ToString());
 			foreach (XRBinding b in DataBindings)
 			{
 				XRSerializer s = serializer.Add("Binding");
@@ -206,13 +208,15 @@ namespace DevExpress.XtraReports.UI
 
 		protected virtual void DeserializeProperties(XRSerializer serializer)
 		{
-			Text = serializer.DeserializeString("Text", Text);
+			foreach (PropertyDescriptor p in Stored.Select(n => TypeDescriptor.GetProperties(this)[n]))
+			{
+				string v = serializer.DeserializeString(p.Name, null);
+				if (v != null) p.SetValue(this, p.Converter.ConvertFromInvariantString(v));
+			}
 			int[] r = serializer.DeserializeString("Bounds", string.Join(",", Location.X, Location.Y, Width, Height)).Split(',').Select(int.Parse).ToArray();
 			Location = new Point(r[0], r[1]);
 			Width = r[2];
 			Height = r[3];
-			ForeColor = ColorTranslator.FromHtml(serializer.DeserializeString("ForeColor", ColorTranslator.ToHtml(ForeColor)));
-			Borders = (BorderSide)Enum.Parse(typeof(BorderSide), serializer.DeserializeString("Borders", Borders.ToString()));
 			foreach (XRSerializer s in serializer.Children("Binding"))
 				DataBindings.Add(s.DeserializeString("Property", null), null, s.DeserializeString("Member", ""));
 			foreach (XRSerializer s in serializer.Children("Control"))
@@ -228,6 +232,8 @@ namespace DevExpress.XtraReports.UI
 	{
 		public bool Multiline { get; set; }
 		public float Angle { get; set; }
+
+		internal override string[] Stored { get { return base.Stored.Concat(new[] { "Multiline", "Angle" }).ToArray(); } }
 
 		protected override VisualBrick CreateBrick(VisualBrick[] childrenBricks) { return new LabelBrick(this); }
 
