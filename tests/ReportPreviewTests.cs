@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using BrateVan.Designer;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraPrinting.Control;
@@ -38,7 +39,7 @@ public class ReportPreviewTests
 		return panel;
 	}
 
-	static string Caption(TRPreviewPanel panel) { return panel.Controls.OfType<PrintControl>().Single().Text; }
+	static string Caption(TRPreviewPanel panel) { return panel.Controls.OfType<PrintControl>().Single().Controls.OfType<Label>().Single().Text; }
 
 	[Fact]
 	public void ShowPreview_ShowsTheFirstPage_ZoomsAndTurnsPages()

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraPrinting.Localization;
@@ -85,20 +84,29 @@ namespace DevExpress.UserSkins
 
 namespace DevExpress.XtraPrinting.Control
 {
-	/// <summary>Shows one page of a printing system with a page and zoom caption, in the default look and feel's skin.</summary>
-	public class PrintControl : ScrollableControl
+	/// <summary>
+	/// Shows one page of a printing system under a caption strip "page of pages, zoom" that stays in
+	/// place while the page scrolls; colours from the default look and feel's skin.
+	/// </summary>
+	public class PrintControl : System.Windows.Forms.Control
 	{
-		const int Bar = 24;
+		class PageView : ScrollableControl
+		{
+			internal PageView() { DoubleBuffered = ResizeRedraw = AutoScroll = true; Dock = DockStyle.Fill; }
+		}
+
+		readonly Label caption = new Label { Dock = DockStyle.Top, Height = 24, Padding = new Padding(6, 0, 0, 0), TextAlign = ContentAlignment.MiddleLeft };
+		readonly PageView view = new PageView();
 		PrintingSystem ps;
 		int page;
 		float zoom = 1f;
 
 		public PrintControl()
 		{
-			DoubleBuffered = true;
-			ResizeRedraw = true;
-			AutoScroll = true;
 			ShowPageMargins = true;
+			view.Paint += OnPaintPage;
+			Controls.Add(view);
+			Controls.Add(caption);
 		}
 
 		public bool ShowPageMargins { get; set; }
@@ -134,36 +142,31 @@ namespace DevExpress.XtraPrinting.Control
 
 		void OnDocumentChanged(object sender, EventArgs e) { page = 0; UpdateView(); }
 
-		/// <summary>Caption "page of pages, zoom" from the active PreviewLocalizer; colours from the skin.</summary>
+		/// <summary>Caption texts from the active PreviewLocalizer; colours from the skin.</summary>
 		void UpdateView()
 		{
 			int count = ps == null ? 0 : ps.Pages.Count;
-			Text = string.Format(PreviewLocalizer.Active.GetLocalizedString(PreviewStringId.PageOfPages), Math.Min(page + 1, count), count)
+			caption.Text = string.Format(PreviewLocalizer.Active.GetLocalizedString(PreviewStringId.PageOfPages), Math.Min(page + 1, count), count)
 				+ "    " + string.Format(PreviewLocalizer.Active.GetLocalizedString(PreviewStringId.ZoomFactor), Math.Round(zoom * 100));
 			Color[] skin = UserLookAndFeel.Default.Colors;
 			BackColor = skin[0];
 			ForeColor = skin[1];
-			AutoScrollMinSize = new Size((int)(Page.Width * zoom * 0.96f) + 20, (int)(Page.Height * zoom * 0.96f) + Bar + 20);
-			Invalidate();
+			view.AutoScrollMinSize = new Size((int)(Page.Width * zoom * 0.96f) + 20, (int)(Page.Height * zoom * 0.96f) + 20);
+			view.Invalidate();
 		}
 
-		protected override void OnPaint(PaintEventArgs e)
+		void OnPaintPage(object sender, PaintEventArgs e)
 		{
 			Graphics g = e.Graphics;
-			Point scroll = AutoScrollPosition;
-			RectangleF sheet = new RectangleF(scroll.X + 10, scroll.Y + Bar + 10, Page.Width * zoom * g.DpiX / 100, Page.Height * zoom * g.DpiY / 100);
+			Point scroll = view.AutoScrollPosition;
+			RectangleF sheet = new RectangleF(scroll.X + 10, scroll.Y + 10, Page.Width * zoom * g.DpiX / 100, Page.Height * zoom * g.DpiY / 100);
 			g.FillRectangle(Brushes.White, sheet);
-			if (ps != null && page < ps.Pages.Count)
-			{
-				GraphicsState state = g.Save();
-				g.TranslateTransform(sheet.X, sheet.Y);
-				g.ScaleTransform(zoom * g.DpiX / 100, zoom * g.DpiY / 100);
-				if (ShowPageMargins)
-					g.DrawRectangle(Pens.LightGray, Page.Margin, Page.Margin, Page.Width - 2 * Page.Margin, Page.Height - 2 * Page.Margin);
-				ps.Pages[page].Draw(g);
-				g.Restore(state);
-			}
-			using (Brush b = new SolidBrush(ForeColor)) g.DrawString(Text, Font, b, 6, 5);
+			if (ps == null || page >= ps.Pages.Count) return;
+			g.TranslateTransform(sheet.X, sheet.Y);
+			g.ScaleTransform(zoom * g.DpiX / 100, zoom * g.DpiY / 100);
+			if (ShowPageMargins)
+				g.DrawRectangle(Pens.LightGray, Page.Margin, Page.Margin, Page.Width - 2 * Page.Margin, Page.Height - 2 * Page.Margin);
+			ps.Pages[page].Draw(g);
 		}
 	}
 }
