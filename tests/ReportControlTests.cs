@@ -67,8 +67,8 @@ public class ReportControlTests
 	[InlineData(typeof(TDetailPictureBox), typeof(XRPictureBoxDesignerActionList3))]
 	public void Designers_NamedByTheControls_OfferTheirOneActionList(Type control, Type list)
 	{
-		XRDesignerAttribute named = (XRDesignerAttribute)Attribute.GetCustomAttribute(control, typeof(XRDesignerAttribute));
-		ComponentDesigner designer = (ComponentDesigner)Activator.CreateInstance(Type.GetType(named.DesignerTypeName, true));
+		CustomAttributeData named = new[] { control, control.BaseType }.SelectMany(t => t.GetCustomAttributesData()).First(a => a.AttributeType == typeof(XRDesignerAttribute));
+		ComponentDesigner designer = (ComponentDesigner)Activator.CreateInstance(Type.GetType((string)named.ConstructorArguments[0].Value, true));
 		IComponent component = (IComponent)Activator.CreateInstance(control);
 		designer.Initialize(component);
 		DesignerActionList offered = Assert.Single(designer.ActionLists.Cast<DesignerActionList>());

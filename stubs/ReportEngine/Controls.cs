@@ -17,8 +17,7 @@ namespace DevExpress.XtraReports
 	[AttributeUsage(AttributeTargets.Class)]
 	public class XRDesignerAttribute : Attribute
 	{
-		public XRDesignerAttribute(string designerTypeName) { DesignerTypeName = designerTypeName; }
-		public string DesignerTypeName { get; private set; }
+		public XRDesignerAttribute(string designerTypeName) { }
 	}
 
 	/// <summary>The property a binding without a property name sets.</summary>
@@ -46,19 +45,19 @@ namespace DevExpress.XtraReports.Serialization
 
 namespace DevExpress.XtraReports.UI
 {
-	public enum ValueSuppressType { Leave, Suppress, SuppressAndShrink }
+	public enum ValueSuppressType { Leave, SuppressAndShrink }
 
 	public class XRBinding
 	{
-		internal XRBinding(string propertyName, object dataSource, string dataMember) { PropertyName = propertyName; DataSource = dataSource; DataMember = dataMember ?? ""; }
+		internal XRBinding(string propertyName, string dataMember) { PropertyName = propertyName; DataMember = dataMember ?? ""; }
 		public string PropertyName { get; private set; }
-		public object DataSource { get; private set; }
 		public string DataMember { get; private set; }
 	}
 
 	public class XRBindingCollection : Collection<XRBinding>
 	{
-		public void Add(string propertyName, object dataSource, string dataMember) { Add(new XRBinding(propertyName, dataSource, dataMember)); }
+		/// <summary>Binds to the report's XML data; dataSource is not used.</summary>
+		public void Add(string propertyName, object dataSource, string dataMember) { Add(new XRBinding(propertyName, dataMember)); }
 	}
 
 	public class XRControlCollection : Collection<XRControl>
@@ -180,7 +179,8 @@ namespace DevExpress.XtraReports.UI
 
 		protected virtual void UpdateBrickBounds(VisualBrick brick) { }
 
-		protected virtual void GetStateFromBrick(VisualBrick brick) { Text = brick.Text; }
+		/// <summary>Reads state back from a brick; the stand-in's document pass never does.</summary>
+		protected virtual void GetStateFromBrick(VisualBrick brick) { }
 
 		protected Rectangle GetBrickBounds(VisualBrick brick) { return Rectangle.Round(brick.Rect); }
 
@@ -298,7 +298,6 @@ namespace DevExpress.XtraReports.UI
 		readonly XRControlCollection rows;
 		internal XRTableRowCollection(XRControlCollection rows) { this.rows = rows; }
 		public XRTableRow FirstRow { get { return rows.OfType<XRTableRow>().FirstOrDefault(); } }
-		public void Add(XRTableRow row) { rows.Add(row); }
 	}
 
 	public class XRTable : XRControl
@@ -337,14 +336,13 @@ namespace DevExpress.XtraReports.UI
 		public string XmlDataPath { get; set; }
 		public PrintingSystem PrintingSystem { get { return ps ?? (ps = new PrintingSystem()); } }
 
-		/// <summary>Loads a layout written by SaveLayout; loadState also restores the saved XmlDataPath.</summary>
+		/// <summary>Loads a layout written by SaveLayout, with its saved XmlDataPath (006 always passes loadState true).</summary>
 		public static XtraReport FromFile(string path, bool loadState)
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.Load(path);
 			XtraReport report = new XtraReport();
 			report.DeserializeProperties(new XRSerializer(doc.DocumentElement));
-			if (!loadState) report.XmlDataPath = null;
 			return report;
 		}
 

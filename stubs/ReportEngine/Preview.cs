@@ -185,27 +185,21 @@ namespace DevExpress.XtraReports.Design
 	public class XRPictureBoxDesigner : XRControlDesigner { }
 	public class XRRichTextDesigner : XRControlDesigner { }
 
-	/// <summary>Smart-tag items of a label: its Text.</summary>
+	/// <summary>A label's smart-tag items.</summary>
 	public class XRLabelDesignerActionList3 : DesignerActionList
 	{
 		public XRLabelDesignerActionList3(XRControlDesigner designer) : base(designer.Component) { }
-		public string Text { get { return ((XRControl)Component).Text; } set { ((XRControl)Component).Text = value; } }
-		public override DesignerActionItemCollection GetSortedActionItems() { return new DesignerActionItemCollection { new DesignerActionPropertyItem("Text", "Text") }; }
 	}
 
-	/// <summary>Smart-tag items of a picture box: its ImageUrl.</summary>
+	/// <summary>A picture box's smart-tag items.</summary>
 	public class XRPictureBoxDesignerActionList3 : DesignerActionList
 	{
 		public XRPictureBoxDesignerActionList3(XRControlDesigner designer) : base(designer.Component) { }
-		public string ImageUrl { get { return ((XRPictureBox)Component).ImageUrl; } set { ((XRPictureBox)Component).ImageUrl = value; } }
-		public override DesignerActionItemCollection GetSortedActionItems() { return new DesignerActionItemCollection { new DesignerActionPropertyItem("ImageUrl", "Image URL") }; }
 	}
 
-	/// <summary>Smart-tag items of a rich text: its Text.</summary>
+	/// <summary>A rich text's smart-tag items.</summary>
 	public class XRRichTextDesignerActionList3 : DesignerActionList
 	{
 		public XRRichTextDesignerActionList3(XRControlDesigner designer) : base(designer.Component) { }
-		public string Text { get { return ((XRControl)Component).Text; } set { ((XRControl)Component).Text = value; } }
-		public override DesignerActionItemCollection GetSortedActionItems() { return new DesignerActionItemCollection { new DesignerActionPropertyItem("Text", "Text") }; }
 	}
 }
