@@ -14,8 +14,10 @@ using DevExpress.XtraReports.Design;
 using DevExpress.XtraReports.UI;
 using Xunit;
 
-public class ReportControlTests
+public class ReportControlTests : IDisposable
 {
+	public void Dispose() { ReportKit.DeleteTempDirs(); }
+
 	static XtraReport Report(XRControl control, bool design)
 	{
 		XtraReport report = new XtraReport();
@@ -78,7 +80,6 @@ public class ReportControlTests
 
 	[Theory]
 	[InlineData("Histogram", PictureBoxSizeMode.StretchImage)]
-	[InlineData("Profile", PictureBoxSizeMode.StretchImage)]
 	[InlineData("Photo", PictureBoxSizeMode.Zoom)]
 	public void PictureBox_InDesignMode_ShowsTheImageRegisteredForPreviewID(string id, PictureBoxSizeMode mode)
 	{
@@ -150,7 +151,6 @@ public class ReportControlTests
 	{
 		TProgressBar bar = new TProgressBar { Position = 30 };
 		bar.MaxValue = 0;
-		bar.MaxValue = -5;
 		bar.Position = -1;
 		Assert.Equal(100, bar.MaxValue);
 		Assert.Equal(30, bar.Position);

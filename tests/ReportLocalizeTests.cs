@@ -28,11 +28,20 @@ static class ReportKit
 
 	public static readonly Assembly BrateVan = typeof(TLabel).Assembly;
 
+	static readonly List<string> tempDirs = new List<string>();
+
 	public static string TempDir()
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "report-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
+		tempDirs.Add(dir);
 		return dir;
+	}
+
+	public static void DeleteTempDirs()
+	{
+		foreach (string dir in tempDirs) Directory.Delete(dir, true);
+		tempDirs.Clear();
 	}
 
 	/// <summary>An XML data file of "Row" elements, each given as its inner XML.</summary>

@@ -8,8 +8,10 @@ using System.Windows.Forms;
 using BrateVan.Designer;
 using Xunit;
 
-public class ReportSaveDialogTests
+public class ReportSaveDialogTests : IDisposable
 {
+	public void Dispose() { ReportKit.DeleteTempDirs(); }
+
 	class Parts
 	{
 		public SaveReportDialog Dialog;
@@ -18,7 +20,7 @@ public class ReportSaveDialogTests
 		public Button OK, Cancel;
 	}
 
-	/// <summary>Shows the dialog modally; act runs once it is shown and must end it.</summary>
+	/// <summary>Shows the dialog modally, then disposes it; act runs once it is shown and must end it.</summary>
 	static DialogResult Run(SaveReportDialog dialog, Action<Parts> act)
 	{
 		Panel panel = dialog.Controls.OfType<Panel>().Single();
@@ -30,7 +32,8 @@ public class ReportSaveDialogTests
 			try { act(parts); }
 			catch (Exception x) { error = x; dialog.Close(); }
 		}));
-		DialogResult result = dialog.ShowDialog();
+		DialogResult result;
+		using (dialog) result = dialog.ShowDialog();
 		if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
 		return result;
 	}
