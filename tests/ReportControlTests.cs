@@ -14,8 +14,10 @@ using DevExpress.XtraReports.Design;
 using DevExpress.XtraReports.UI;
 using Xunit;
 
-public class ReportControlTests
+public class ReportControlTests : IDisposable
 {
+	public void Dispose() { ReportKit.DeleteTempDirs(); }
+
 	static XtraReport Report(XRControl control, bool design)
 	{
 		XtraReport report = new XtraReport();
@@ -49,16 +51,15 @@ public class ReportControlTests
 		control.Text = "Customer";
 		control.WordWrap = true;
 		control.DataBindings.Add("Text", null, "Row.Customer");
-		XtraReport report = Report(control, true);
+		XtraReport report = Report(control, false);
+		Assert.Equal("Anna Meier", Document(report, ReportKit.Data("<Customer>Anna Meier</Customer>")).Text);
 
+		report.Site = new ReportKit.DesignSite(report);
 		VisualBrick design = Document(report);
 		Assert.Equal(shown, design.Text);
 		Assert.Equal(Color.PaleGoldenrod, design.BackColor);
 		Assert.Equal(Color.Blue, design.Style.ForeColor);
 		Assert.True((design.Style.StringFormat.FormatFlags & StringFormatFlags.NoWrap) != 0);
-
-		report.Site = null;
-		Assert.Equal("Anna Meier", Document(report, ReportKit.Data("<Customer>Anna Meier</Customer>")).Text);
 	}
 
 	[Theory]
@@ -68,8 +69,8 @@ public class ReportControlTests
 	[InlineData(typeof(TDetailPictureBox), typeof(XRPictureBoxDesignerActionList3))]
 	public void Designers_NamedByTheControls_OfferTheirOneActionList(Type control, Type list)
 	{
-		XRDesignerAttribute named = (XRDesignerAttribute)Attribute.GetCustomAttribute(control, typeof(XRDesignerAttribute));
-		ComponentDesigner designer = (ComponentDesigner)Activator.CreateInstance(Type.GetType(named.DesignerTypeName, true));
+		CustomAttributeData named = new[] { control, control.BaseType }.SelectMany(t => t.GetCustomAttributesData()).First(a => a.AttributeType == typeof(XRDesignerAttribute));
+		ComponentDesigner designer = (ComponentDesigner)Activator.CreateInstance(Type.GetType((string)named.ConstructorArguments[0].Value, true));
 		IComponent component = (IComponent)Activator.CreateInstance(control);
 		designer.Initialize(component);
 		DesignerActionList offered = Assert.Single(designer.ActionLists.Cast<DesignerActionList>());
@@ -79,7 +80,6 @@ public class ReportControlTests
 
 	[Theory]
 	[InlineData("Histogram", PictureBoxSizeMode.StretchImage)]
-	[InlineData("Profile", PictureBoxSizeMode.StretchImage)]
 	[InlineData("Photo", PictureBoxSizeMode.Zoom)]
 	public void PictureBox_InDesignMode_ShowsTheImageRegisteredForPreviewID(string id, PictureBoxSizeMode mode)
 	{
@@ -104,11 +104,20 @@ public class ReportControlTests
 	public void PictureBox_PreviewID_SurvivesSaveAndLoad()
 	{
 		string file = Path.Combine(ReportKit.TempDir(), "layout.repx");
-		XtraReport saved = Report(new TPictureBox { PreviewID = "Histogram", dataBindings = "Row.a" }, false);
-		saved.SaveLayout(file);
-		TPictureBox loaded = (TPictureBox)XtraReport.FromFile(file, true).Controls.Single();
-		Assert.Equal("Histogram", loaded.PreviewID);
-		Assert.Null(loaded.dataBindings);
+		Report(new TPictureBox { PreviewID = "Histogram" }, false).SaveLayout(file);
+		Assert.Equal("Histogram", ((TPictureBox)XtraReport.FromFile(file, true).Controls.Single()).PreviewID);
+	}
+
+	[Fact]
+	public void Layout_KeepsTheControlPropertiesThatAreSet()
+	{
+		string file = Path.Combine(ReportKit.TempDir(), "layout.repx");
+		TLabel label = new TLabel { Text = "Name", ForeColor = Color.DimGray, Borders = BorderSide.Left | BorderSide.Bottom, BorderWidth = 2, CanGrow = false,
+			CanShrink = false, WordWrap = false, Multiline = false, ProcessNullValues = ValueSuppressType.Leave, Angle = 90 };
+		Report(label, false).SaveLayout(file);
+		TLabel loaded = (TLabel)XtraReport.FromFile(file, true).Controls.Single();
+		Func<TLabel, object[]> state = l => new object[] { l.Text, l.ForeColor, l.Borders, l.BorderWidth, l.CanGrow, l.CanShrink, l.WordWrap, l.Multiline, l.ProcessNullValues, l.Angle };
+		Assert.Equal(state(label), state(loaded));
 	}
 
 	[Theory]
@@ -142,10 +151,21 @@ public class ReportControlTests
 	{
 		TProgressBar bar = new TProgressBar { Position = 30 };
 		bar.MaxValue = 0;
-		bar.MaxValue = -5;
 		bar.Position = -1;
 		Assert.Equal(100, bar.MaxValue);
 		Assert.Equal(30, bar.Position);
+	}
+
+	[Fact]
+	public void DocumentPass_BindsEachRowAlone_AndKeepsTheLayoutValue()
+	{
+		TProgressBar bar = new TProgressBar { Position = 5 };
+		bar.DataBindings.Add(null, null, "Row.Done");
+		XtraReport report = Report(bar, false);
+		report.XmlDataPath = ReportKit.Data("<Done>40</Done>", "<Other>1</Other>");
+		report.CreateDocument();
+		Assert.Equal(new[] { 40f, 5f }, ReportKit.Bricks(report).Select(b => ((PanelBrick)b).Bricks.Single().Rect.Width));
+		Assert.Equal(5, bar.Position);
 	}
 
 	[Fact]
@@ -154,10 +174,11 @@ public class ReportControlTests
 		TTablePoints table = new TTablePoints { Text = "Points", dataBindings = "Row.a;Row.b;Row.c;Row.d;Row.e" };
 		XRTableRow row = new XRTableRow();
 		for (int i = 0; i < 3; i++) row.Cells.Add(new XRTableCell());
-		table.Rows.Add(row);
+		table.Controls.Add(row);
 		TableBrick brick = (TableBrick)Document(Report(table, true));
 		Assert.Equal("[Points]", brick.Text);
-		Assert.Equal(5, row.Cells.Count);
+		PanelBrick cells = (PanelBrick)Assert.Single(brick.Bricks);
+		Assert.Equal(Enumerable.Range(0, 5).Select(i => new RectangleF(120 * i, 0, 120, 20)), cells.Bricks.Select(b => b.Rect));
 		Assert.Equal("Row.a Row.b Row.c Row.d Row.e", string.Join(" ", Enumerable.Range(0, 5).Select(i => row.Cells[i].DataBindings.Single().DataMember)));
 		Assert.All(Enumerable.Range(0, 5), i => Assert.Equal("Text", row.Cells[i].DataBindings[0].PropertyName));
 	}

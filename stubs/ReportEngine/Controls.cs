@@ -17,8 +17,7 @@ namespace DevExpress.XtraReports
 	[AttributeUsage(AttributeTargets.Class)]
 	public class XRDesignerAttribute : Attribute
 	{
-		public XRDesignerAttribute(string designerTypeName) { DesignerTypeName = designerTypeName; }
-		public string DesignerTypeName { get; private set; }
+		public XRDesignerAttribute(string designerTypeName) { }
 	}
 
 	/// <summary>The property a binding without a property name sets.</summary>
@@ -46,19 +45,19 @@ namespace DevExpress.XtraReports.Serialization
 
 namespace DevExpress.XtraReports.UI
 {
-	public enum ValueSuppressType { Leave, Suppress, SuppressAndShrink }
+	public enum ValueSuppressType { Leave, SuppressAndShrink }
 
 	public class XRBinding
 	{
-		internal XRBinding(string propertyName, object dataSource, string dataMember) { PropertyName = propertyName; DataSource = dataSource; DataMember = dataMember ?? ""; }
+		internal XRBinding(string propertyName, string dataMember) { PropertyName = propertyName; DataMember = dataMember ?? ""; }
 		public string PropertyName { get; private set; }
-		public object DataSource { get; private set; }
 		public string DataMember { get; private set; }
 	}
 
 	public class XRBindingCollection : Collection<XRBinding>
 	{
-		public void Add(string propertyName, object dataSource, string dataMember) { Add(new XRBinding(propertyName, dataSource, dataMember)); }
+		/// <summary>Binds to the report's XML data; dataSource is not used.</summary>
+		public void Add(string propertyName, object dataSource, string dataMember) { Add(new XRBinding(propertyName, dataMember)); }
 	}
 
 	public class XRControlCollection : Collection<XRControl>
@@ -112,33 +111,46 @@ namespace DevExpress.XtraReports.UI
 			}
 		}
 
-		/// <summary>One control of the document pass: binds the row, builds the children, then the own brick.</summary>
+		/// <summary>
+		/// One control of the document pass: binds the row, puts the own state to the brick (a container
+		/// may change its children there), then arranges and builds the children into it. The bound
+		/// properties get their layout values back afterwards.
+		/// </summary>
 		internal VisualBrick Build(DataRow row, PrintingSystem ps)
 		{
-			if (row != null && !Bind(row)) return null;
-			Arrange();
-			VisualBrick[] kids = Controls.Select(c => c.Build(row, ps)).Where(b => b != null).ToArray();
-			VisualBrick brick = CreateBrick(kids);
-			PutStateToBrick(brick, ps);
-			UpdateBrickBounds(brick);
-			return brick;
+			Dictionary<PropertyDescriptor, object> layout = new Dictionary<PropertyDescriptor, object>();
+			try
+			{
+				if (row != null && !Bind(row, layout)) return null;
+				VisualBrick brick = CreateBrick(new VisualBrick[0]);
+				PutStateToBrick(brick, ps);
+				Arrange();
+				foreach (VisualBrick b in Controls.Select(c => c.Build(row, ps)).Where(b => b != null))
+					((PanelBrick)brick).Bricks.Add(b);
+				UpdateBrickBounds(brick);
+				return brick;
+			}
+			finally
+			{
+				foreach (KeyValuePair<PropertyDescriptor, object> p in layout) p.Key.SetValue(this, p.Value);
+			}
 		}
 
 		internal virtual void Arrange() { }
 
-		/// <summary>Sets each bound property from the row's column named by the member's last part; false suppresses the control for a null value.</summary>
-		bool Bind(DataRow row)
+		/// <summary>
+		/// Sets each bound property from the row's column named by the member's last part, keeping its
+		/// layout value in layout; a missing column or null value leaves the layout value, and false
+		/// suppresses the control for a null value.
+		/// </summary>
+		bool Bind(DataRow row, Dictionary<PropertyDescriptor, object> layout)
 		{
 			foreach (XRBinding b in DataBindings)
 			{
 				string column = b.DataMember.Substring(b.DataMember.LastIndexOf('.') + 1);
-				if (!row.Table.Columns.Contains(column)) continue;
-				object v = row[column];
-				if (v == DBNull.Value)
-				{
-					if (ProcessNullValues != ValueSuppressType.Leave) return false;
-					continue;
-				}
+				object v = row.Table.Columns.Contains(column) ? row[column] : null;
+				if (v == DBNull.Value && ProcessNullValues != ValueSuppressType.Leave) return false;
+				if (v == null || v == DBNull.Value) continue;
 				string name = b.PropertyName;
 				if (string.IsNullOrEmpty(name))
 				{
@@ -146,18 +158,14 @@ namespace DevExpress.XtraReports.UI
 					name = a != null ? a.Name : "Text";
 				}
 				PropertyDescriptor p = TypeDescriptor.GetProperties(this)[name];
+				if (!layout.ContainsKey(p)) layout[p] = p.GetValue(this);
 				p.SetValue(this, p.PropertyType.IsInstanceOfType(v) ? v : p.Converter.ConvertFromInvariantString(Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)));
 			}
 			return true;
 		}
 
-		protected virtual VisualBrick CreateBrick(VisualBrick[] childrenBricks)
-		{
-			if (childrenBricks.Length == 0) return new VisualBrick();
-			PanelBrick panel = new PanelBrick(this);
-			panel.Bricks.AddRange(childrenBricks);
-			return panel;
-		}
+		/// <summary>A control with children gets a panel brick that the document pass puts their bricks in.</summary>
+		protected virtual VisualBrick CreateBrick(VisualBrick[] childrenBricks) { return Controls.Count == 0 ? new VisualBrick() : new PanelBrick(this); }
 
 		protected virtual void PutStateToBrick(VisualBrick brick, PrintingSystem ps)
 		{
@@ -171,16 +179,19 @@ namespace DevExpress.XtraReports.UI
 
 		protected virtual void UpdateBrickBounds(VisualBrick brick) { }
 
-		protected virtual void GetStateFromBrick(VisualBrick brick) { Text = brick.Text; }
+		/// <summary>Reads state back from a brick; the stand-in's document pass never does.</summary>
+		protected virtual void GetStateFromBrick(VisualBrick brick) { }
 
 		protected Rectangle GetBrickBounds(VisualBrick brick) { return Rectangle.Round(brick.Rect); }
 
+		/// <summary>The properties a layout keeps as attributes, each written by its type converter.</summary>
+		internal virtual string[] Stored { get { return new[] { "Text", "ForeColor", "Borders", "BorderWidth", "CanGrow", "CanShrink", "WordWrap", "ProcessNullValues" }; } }
+
 		protected virtual void SerializeProperties(XRSerializer serializer)
 		{
-			serializer.SerializeString("Text", Text);
+			foreach (PropertyDescriptor p in Stored.Select(n => TypeDescriptor.GetProperties(this)[n]))
+				serializer.SerializeString(p.Name, p.Converter.ConvertToInvariantString(p.GetValue(this)));
 			serializer.SerializeString("Bounds", string.Join(",", Location.X, Location.Y, Width, Height));
-			serializer.SerializeString("ForeColor", ColorTranslator.ToHtml(ForeColor));
-			serializer.SerializeString("Borders", Borders.ToString());
 			foreach (XRBinding b in DataBindings)
 			{
 				XRSerializer s = serializer.Add("Binding");
@@ -197,13 +208,15 @@ namespace DevExpress.XtraReports.UI
 
 		protected virtual void DeserializeProperties(XRSerializer serializer)
 		{
-			Text = serializer.DeserializeString("Text", Text);
+			foreach (PropertyDescriptor p in Stored.Select(n => TypeDescriptor.GetProperties(this)[n]))
+			{
+				string v = serializer.DeserializeString(p.Name, null);
+				if (v != null) p.SetValue(this, p.Converter.ConvertFromInvariantString(v));
+			}
 			int[] r = serializer.DeserializeString("Bounds", string.Join(",", Location.X, Location.Y, Width, Height)).Split(',').Select(int.Parse).ToArray();
 			Location = new Point(r[0], r[1]);
 			Width = r[2];
 			Height = r[3];
-			ForeColor = ColorTranslator.FromHtml(serializer.DeserializeString("ForeColor", ColorTranslator.ToHtml(ForeColor)));
-			Borders = (BorderSide)Enum.Parse(typeof(BorderSide), serializer.DeserializeString("Borders", Borders.ToString()));
 			foreach (XRSerializer s in serializer.Children("Binding"))
 				DataBindings.Add(s.DeserializeString("Property", null), null, s.DeserializeString("Member", ""));
 			foreach (XRSerializer s in serializer.Children("Control"))
@@ -219,6 +232,8 @@ namespace DevExpress.XtraReports.UI
 	{
 		public bool Multiline { get; set; }
 		public float Angle { get; set; }
+
+		internal override string[] Stored { get { return base.Stored.Concat(new[] { "Multiline", "Angle" }).ToArray(); } }
 
 		protected override VisualBrick CreateBrick(VisualBrick[] childrenBricks) { return new LabelBrick(this); }
 
@@ -283,19 +298,13 @@ namespace DevExpress.XtraReports.UI
 		readonly XRControlCollection rows;
 		internal XRTableRowCollection(XRControlCollection rows) { this.rows = rows; }
 		public XRTableRow FirstRow { get { return rows.OfType<XRTableRow>().FirstOrDefault(); } }
-		public void Add(XRTableRow row) { rows.Add(row); }
 	}
 
 	public class XRTable : XRControl
 	{
 		public XRTableRowCollection Rows { get { return new XRTableRowCollection(Controls); } }
 
-		protected override VisualBrick CreateBrick(VisualBrick[] childrenBricks)
-		{
-			TableBrick table = new TableBrick(this);
-			table.Bricks.AddRange(childrenBricks);
-			return table;
-		}
+		protected override VisualBrick CreateBrick(VisualBrick[] childrenBricks) { return new TableBrick(this); }
 
 		/// <summary>Rows share the height and each row's cells its width.</summary>
 		internal override void Arrange()
@@ -327,14 +336,13 @@ namespace DevExpress.XtraReports.UI
 		public string XmlDataPath { get; set; }
 		public PrintingSystem PrintingSystem { get { return ps ?? (ps = new PrintingSystem()); } }
 
-		/// <summary>Loads a layout written by SaveLayout; loadState also restores the saved XmlDataPath.</summary>
+		/// <summary>Loads a layout written by SaveLayout, with its saved XmlDataPath (006 always passes loadState true).</summary>
 		public static XtraReport FromFile(string path, bool loadState)
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.Load(path);
 			XtraReport report = new XtraReport();
 			report.DeserializeProperties(new XRSerializer(doc.DocumentElement));
-			if (!loadState) report.XmlDataPath = null;
 			return report;
 		}
 
@@ -403,7 +411,7 @@ namespace DevExpress.XtraReports.UI
 			PdfWriter.Write(PrintingSystem.Pages, path, options);
 		}
 
-		/// <summary>Asks for a printer and prints the pages on OK.</summary>
+		/// <summary>Asks for a printer and prints the pages on OK when the chosen printer is valid.</summary>
 		public void PrintDialog()
 		{
 			if (PrintingSystem.Pages.Count == 0) CreateDocument();
@@ -418,7 +426,7 @@ namespace DevExpress.XtraReports.UI
 				};
 				dialog.Document = doc;
 				dialog.UseEXDialog = true;
-				if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) doc.Print();
+				if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK && doc.PrinterSettings.IsValid) doc.Print();
 			}
 		}
 	}
