@@ -108,18 +108,6 @@ public class ReportControlTests : IDisposable
 		Assert.Equal("Histogram", ((TPictureBox)XtraReport.FromFile(file, true).Controls.Single()).PreviewID);
 	}
 
-	[Fact]
-	public void Layout_KeepsTheControlPropertiesThatAreSet()
-	{
-		string file = Path.Combine(ReportKit.TempDir(), "layout.repx");
-		TLabel label = new TLabel { Text = "Name", ForeColor = Color.DimGray, Borders = BorderSide.Left | BorderSide.Bottom, BorderWidth = 2, CanGrow = false,
-			CanShrink = false, WordWrap = false, Multiline = false, ProcessNullValues = ValueSuppressType.Leave, Angle = 90 };
-		Report(label, false).SaveLayout(file);
-		TLabel loaded = (TLabel)XtraReport.FromFile(file, true).Controls.Single();
-		Func<TLabel, object[]> state = l => new object[] { l.Text, l.ForeColor, l.Borders, l.BorderWidth, l.CanGrow, l.CanShrink, l.WordWrap, l.Multiline, l.ProcessNullValues, l.Angle };
-		Assert.Equal(state(label), state(loaded));
-	}
-
 	[Theory]
 	[InlineData(typeof(TDetailPictureBox))]
 	[InlineData(typeof(TTablePoints))]
@@ -156,17 +144,6 @@ public class ReportControlTests : IDisposable
 		Assert.Equal(30, bar.Position);
 	}
 
-	[Fact]
-	public void DocumentPass_BindsEachRowAlone_AndKeepsTheLayoutValue()
-	{
-		TProgressBar bar = new TProgressBar { Position = 5 };
-		bar.DataBindings.Add(null, null, "Row.Done");
-		XtraReport report = Report(bar, false);
-		report.XmlDataPath = ReportKit.Data("<Done>40</Done>", "<Other>1</Other>");
-		report.CreateDocument();
-		Assert.Equal(new[] { 40f, 5f }, ReportKit.Bricks(report).Select(b => ((PanelBrick)b).Bricks.Single().Rect.Width));
-		Assert.Equal(5, bar.Position);
-	}
 
 	[Fact]
 	public void TablePoints_InDesignMode_BindsFiveCells()

@@ -24,6 +24,8 @@ public class TrackBarTests
 		public void Down( int x, int y ) { this.OnMouseDown( new MouseEventArgs( MouseButtons.Left, 1, x, y, 0 ) ); }
 		public void Drag( int x, int y ) { this.OnMouseMove( new MouseEventArgs( MouseButtons.Left, 0, x, y, 0 ) ); }
 		public void Up( int x, int y ) { this.OnMouseUp( new MouseEventArgs( MouseButtons.Left, 1, x, y, 0 ) ); }
+		public int Changes;
+		protected override void OnPropertyChanged( Infragistics.Win.PropertyChangedEventArgs e ) { this.Changes++; base.OnPropertyChanged( e ); }
 	}
 
 	/// <summary>
@@ -353,11 +355,10 @@ public class TrackBarTests
 			Assert.Equal( new object[] { 3, Orientation.Vertical, 2 }, new object[] { editor.SmallChange, editor.Orientation, editor.TickmarkSettingsMajor.Frequency } );
 
 			// The clone's settings are its own copies: changing them leaves the bar alone.
-			int changes = 0;
-			bar.PropertyChanged += delegate { changes++; };
+			int changes = bar.Changes;
 			editor.TickmarkSettingsMajor.Frequency = 4;
 			editor.KeyActionMappings.Clear( );
-			Assert.Equal( new[] { 2, 8, 0 }, new[] { bar.TickmarkSettingsMajor.Frequency, bar.KeyActionMappings.Count, changes } );
+			Assert.Equal( new[] { 2, 8, 0 }, new[] { bar.TickmarkSettingsMajor.Frequency, bar.KeyActionMappings.Count, bar.Changes - changes } );
 			Assert.False( editor.IsInEditMode );
 			Assert.Same( bar.TrackBarEditor.ElementBeingEdited, bar.UIElement.GetDescendant( typeof( TrackBarEmbeddableUIElement ) ) );
 		}

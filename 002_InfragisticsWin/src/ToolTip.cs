@@ -16,7 +16,6 @@ namespace Infragistics.Win
 		private ToolTipWindow window;
 		private string title, text;
 		private Image image;
-		private AppearanceBase appearance;
 		private StringFormat stringFormat = new StringFormat( );
 		private StringFormat titleStringFormat = new StringFormat( StringFormatFlags.NoWrap );
 
@@ -58,12 +57,6 @@ namespace Infragistics.Win
 		public ToolTipBorderStyle BorderStyle { get; set; }
 
 		public ToolTipTextStyle ToolTipTextStyle { get; set; }
-
-		public AppearanceBase Appearance
-		{
-			get { if ( null == this.appearance ) this.appearance = new Appearance( ); return this.appearance; }
-			set { this.appearance = value; }
-		}
 
 		internal bool IsBalloon { get { return ToolTipDisplayStyle.BalloonTip == this.DisplayStyle; } }
 
@@ -120,23 +113,12 @@ namespace Infragistics.Win
 
 		internal void GetResolvedToolTipAppearance( ref AppearanceData data )
 		{
-			AppearancePropFlags flags = AppearancePropFlags.AllRender;
-			if ( null != this.appearance )
-				this.appearance.MergeData( ref data, ref flags );
-
-			this.ResolveDefaults( ref data, flags );
+			this.ResolveDefaults( ref data, AppearancePropFlags.AllRender );
 		}
 
-		/// <summary>
-		/// The title takes the Appearance's ForeColor, the rest from the defaults.
-		/// </summary>
 		internal void GetResolvedToolTipTitleAppearance( ref AppearanceData data )
 		{
-			AppearancePropFlags fore = AppearancePropFlags.ForeColor;
-			if ( null != this.appearance )
-				this.appearance.MergeData( ref data, ref fore );
-
-			this.ResolveDefaults( ref data, AppearancePropFlags.AllRender & ~AppearancePropFlags.ForeColor | fore );
+			this.ResolveDefaults( ref data, AppearancePropFlags.AllRender );
 		}
 
 		private void ResolveDefaults( ref AppearanceData data, AppearancePropFlags flags )
