@@ -65,6 +65,21 @@ public class SharedTests
 		Assert.False( LicenseManager.IsValid( typeof( LicensedThing ) ) );
 	}
 
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	private class UnattributedThing
+	{
+	}
+
+	[Fact]
+	public void TypeWithoutUltraLicenseIsRefusedWithOrWithoutAnInstance()
+	{
+		LicenseException e = Assert.Throws<LicenseException>( () => LicenseManager.Validate( typeof( UnattributedThing ) ) );
+
+		Assert.Equal( typeof( UnattributedThing ), e.LicensedType );
+		Assert.Throws<LicenseException>( () => LicenseManager.Validate( typeof( UnattributedThing ), new UnattributedThing() ) );
+		Assert.False( LicenseManager.IsValid( typeof( UnattributedThing ) ) );
+	}
+
 	#endregion // Licensing
 
 	#region Type editors

@@ -157,13 +157,18 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Refuses: throws <see cref="FileNotFoundException"/>, or returns null when exceptions are not allowed.
 		/// No product of the type is registered on this machine, and a registration is never validated by
-		/// this assembly itself.
+		/// this assembly itself. A type without the attribute gives <see cref="LicenseException"/>, or null.
 		/// </summary>
 		public override License GetLicense( LicenseContext context, Type type, object instance, bool allowExceptions )
 		{
 			UltraLicenseBaseAttribute attribute = (UltraLicenseBaseAttribute)Attribute.GetCustomAttribute( type, typeof( UltraLicenseBaseAttribute ) );
 			if ( attribute == null )
-				throw new LicenseException( type, instance );
+			{
+				if ( !allowExceptions )
+					return null;
+
+				throw new LicenseException( type );
+			}
 
 			StringBuilder codes = new StringBuilder();
 			int registered = 0;
