@@ -13,21 +13,33 @@ namespace Infragistics.Win
 	/// </summary>
 	public struct AppearanceData
 	{
-		public Color BackColor { get; set; }
-		public Color ForeColor { get; set; }
-		public Color BorderColor { get; set; }
-		public Color BorderColor3DBase { get; set; }
+		private Color backColor;
+		private Color foreColor;
+		private Color borderColor;
+		private Color borderColor3DBase;
+		private object image;
+		private Image imageBackground;
+		private HAlign imageHAlign;
+		private VAlign imageVAlign;
+		private HAlign textHAlign;
+		private VAlign textVAlign;
+		private Cursor cursor;
+
+		public Color BackColor { get { return this.backColor; } set { this.backColor = value; } }
+		public Color ForeColor { get { return this.foreColor; } set { this.foreColor = value; } }
+		public Color BorderColor { get { return this.borderColor; } set { this.borderColor = value; } }
+		public Color BorderColor3DBase { get { return this.borderColor3DBase; } set { this.borderColor3DBase = value; } }
 
 		/// <summary>
 		/// The Image that GetImage returns.
 		/// </summary>
-		public object Image { get; set; }
-		public Image ImageBackground { get; set; }
-		public HAlign ImageHAlign { get; set; }
-		public VAlign ImageVAlign { get; set; }
-		public HAlign TextHAlign { get; set; }
-		public VAlign TextVAlign { get; set; }
-		public Cursor Cursor { get; set; }
+		public object Image { get { return this.image; } set { this.image = value; } }
+		public Image ImageBackground { get { return this.imageBackground; } set { this.imageBackground = value; } }
+		public HAlign ImageHAlign { get { return this.imageHAlign; } set { this.imageHAlign = value; } }
+		public VAlign ImageVAlign { get { return this.imageVAlign; } set { this.imageVAlign = value; } }
+		public HAlign TextHAlign { get { return this.textHAlign; } set { this.textHAlign = value; } }
+		public VAlign TextVAlign { get { return this.textVAlign; } set { this.textVAlign = value; } }
+		public Cursor Cursor { get { return this.cursor; } set { this.cursor = value; } }
 
 		/// <summary>
 		/// True when any of the given properties has a value.

@@ -16,6 +16,9 @@ namespace Infragistics.Win
 		private ToolTipWindow window;
 		private string title, text;
 		private Image image;
+		private ToolTipDisplayStyle displayStyle;
+		private ToolTipBorderStyle borderStyle;
+		private ToolTipTextStyle toolTipTextStyle;
 		private StringFormat stringFormat = new StringFormat( );
 		private StringFormat titleStringFormat = new StringFormat( StringFormatFlags.NoWrap );
 
@@ -52,11 +55,11 @@ namespace Infragistics.Win
 		/// </summary>
 		public Image CustomToolTipImage { get { return this.image; } set { this.image = value; } }
 
-		public ToolTipDisplayStyle DisplayStyle { get; set; }
+		public ToolTipDisplayStyle DisplayStyle { get { return this.displayStyle; } set { this.displayStyle = value; } }
 
-		public ToolTipBorderStyle BorderStyle { get; set; }
+		public ToolTipBorderStyle BorderStyle { get { return this.borderStyle; } set { this.borderStyle = value; } }
 
-		public ToolTipTextStyle ToolTipTextStyle { get; set; }
+		public ToolTipTextStyle ToolTipTextStyle { get { return this.toolTipTextStyle; } set { this.toolTipTextStyle = value; } }
 
 		internal bool IsBalloon { get { return ToolTipDisplayStyle.BalloonTip == this.DisplayStyle; } }
 

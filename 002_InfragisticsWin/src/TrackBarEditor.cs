@@ -34,6 +34,9 @@ namespace Infragistics.Win
 		private TickmarkSettings tickmarkSettingsMinor;
 		private MidpointSettings midpointSettings;
 		private TrackBarButtonSettings buttonSettings;
+		private int smallChange;
+		private int largeChange;
+		private TrackClickAction trackClickAction;
 
 		#endregion // Member Variables
 
@@ -58,11 +61,11 @@ namespace Infragistics.Win
 
 		#region Settings
 
-		public int SmallChange { get; set; }
+		public int SmallChange { get { return this.smallChange; } set { this.smallChange = value; } }
 
-		public int LargeChange { get; set; }
+		public int LargeChange { get { return this.largeChange; } set { this.largeChange = value; } }
 
-		public TrackClickAction TrackClickAction { get; set; }
+		public TrackClickAction TrackClickAction { get { return this.trackClickAction; } set { this.trackClickAction = value; } }
 
 		public Orientation Orientation
 		{

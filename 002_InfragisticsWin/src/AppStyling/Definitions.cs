@@ -47,6 +47,12 @@ namespace Infragistics.Win.AppStyling.Definitions
 	{
 		private string name;
 		private string typeName;
+		private Type editorType;
+		private string[] relatedRoles;
+		private string[] customProperties;
+		private AppearancePropFlags supportedProperties;
+		private bool usesScrollbars;
+		private bool usesToolTips;
 
 		/// <summary>
 		/// typeName is the full name of the component's class.
@@ -62,20 +68,20 @@ namespace Infragistics.Win.AppStyling.Definitions
 		public string TypeName { get { return this.typeName; } }
 
 		/// <summary>The embeddable editor the component uses; null when none.</summary>
-		public Type EditorType { get; set; }
+		public Type EditorType { get { return this.editorType; } set { this.editorType = value; } }
 
 		/// <summary>The names of the roles the component uses, its main role first.</summary>
-		public string[] RelatedRoles { get; set; }
+		public string[] RelatedRoles { get { return this.relatedRoles; } set { this.relatedRoles = value; } }
 
 		/// <summary>The non-appearance role properties the component reads.</summary>
-		public string[] CustomProperties { get; set; }
+		public string[] CustomProperties { get { return this.customProperties; } set { this.customProperties = value; } }
 
 		/// <summary>The appearance properties the component draws.</summary>
-		public AppearancePropFlags SupportedProperties { get; set; }
+		public AppearancePropFlags SupportedProperties { get { return this.supportedProperties; } set { this.supportedProperties = value; } }
 
-		public bool UsesScrollbars { get; set; }
+		public bool UsesScrollbars { get { return this.usesScrollbars; } set { this.usesScrollbars = value; } }
 
-		public bool UsesToolTips { get; set; }
+		public bool UsesToolTips { get { return this.usesToolTips; } set { this.usesToolTips = value; } }
 	}
 
 	#endregion // ComponentRoleDefinition

@@ -20,18 +20,22 @@ namespace Infragistics.Win.AppStyling
 	/// </summary>
 	public struct ResolutionOrderInfo
 	{
+		private bool useStyleBefore;
+		private bool useControlInfo;
+		private bool useStyleAfter;
+
 		internal ResolutionOrderInfo( bool styleBefore, bool controlInfo, bool styleAfter )
 		{
-			this.UseStyleBefore = styleBefore;
-			this.UseControlInfo = controlInfo;
-			this.UseStyleAfter = styleAfter;
+			this.useStyleBefore = styleBefore;
+			this.useControlInfo = controlInfo;
+			this.useStyleAfter = styleAfter;
 		}
 
-		public bool UseStyleBefore { get; private set; }
+		public bool UseStyleBefore { get { return this.useStyleBefore; } }
 
-		public bool UseControlInfo { get; private set; }
+		public bool UseControlInfo { get { return this.useControlInfo; } }
 
-		public bool UseStyleAfter { get; private set; }
+		public bool UseStyleAfter { get { return this.useStyleAfter; } }
 	}
 
 	#endregion // ResolutionOrderInfo

@@ -116,7 +116,7 @@ namespace Infragistics.Win.AppStyling
 
 		internal static void Register( ComponentRole role )
 		{
-			componentRoles.RemoveAll( r => !r.IsAlive );
+			componentRoles.RemoveAll( delegate( WeakReference r ) { return !r.IsAlive; } );
 			componentRoles.Add( new WeakReference( role ) );
 		}
 

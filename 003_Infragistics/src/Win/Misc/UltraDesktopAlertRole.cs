@@ -16,7 +16,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
 			public static UIRoleDefinition[] UIRoleDefinitions
 			{
-				get { return System.Array.ConvertAll( Names, n => new UIRoleDefinition( n ) ); }
+				get { return System.Array.ConvertAll<string, UIRoleDefinition>( Names, delegate( string n ) { return new UIRoleDefinition( n ); } ); }
 			}
 		}
 
