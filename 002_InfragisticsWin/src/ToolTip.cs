@@ -220,8 +220,9 @@ namespace Infragistics.Win
 
 			if ( this.IsBalloon )
 			{
-				int minWidth = 2 * m.MinimumCalloutDistanceFromEdge + m.CalloutSize.Width + 1;
-				if ( m.BalloonSize.Width < minWidth )
+				// The edge distance grows with the width, so the width is widened until it holds.
+				int minWidth;
+				while ( m.BalloonSize.Width < ( minWidth = 2 * m.MinimumCalloutDistanceFromEdge + m.CalloutSize.Width + 1 ) )
 					m.BalloonSize = new Size( minWidth, m.BalloonSize.Height );
 			}
 

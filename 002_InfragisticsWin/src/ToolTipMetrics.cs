@@ -126,10 +126,8 @@ namespace Infragistics.Win
 				if ( !this.toolTip.IsBalloon )
 					return 0;
 
-				// This passes CalloutSize, although the helper's parameter is named for the
-				// tooltip size. With a callout of 11..22 wide, width/3 stays at or below 7, so the
-				// helper always returns 11, and this result is 8.
-				return GetMinimumCalloutOffDistanceFromEdge( this.CalloutSize ) - 3;
+				// From the balloon width: 8 for balloons narrower than 33, rising to 12 from 45 on.
+				return GetMinimumCalloutOffDistanceFromEdge( this.BalloonSize ) - 3;
 			}
 		}
 
@@ -421,6 +419,7 @@ namespace Infragistics.Win
 			AppearanceData appearance = new AppearanceData( );
 			toolTip.GetResolvedToolTipAppearance( ref appearance );
 
+			using ( path )
 			using ( Graphics g = Graphics.FromImage( resultImage ) )
 			{
 				if ( regionShapeImage )
@@ -486,9 +485,9 @@ namespace Infragistics.Win
 					if ( option == TextRenderingMode.Default )
 					{
 						// When no text rendering mode is set, the mode is chosen from
-						// DrawUtility.UseGDIPlusTextRendering: true selects GDI and false selects
-						// GDI+.
-						option = DrawUtility.UseGDIPlusTextRendering ? TextRenderingMode.GDI : TextRenderingMode.GDIPlus;
+						// DrawUtility.UseGDIPlusTextRendering: true selects GDI+ and false selects
+						// GDI.
+						option = DrawUtility.UseGDIPlusTextRendering ? TextRenderingMode.GDIPlus : TextRenderingMode.GDI;
 					}
 
 					// if we're supposed to use gdi, then we want to enable text antialiasing

@@ -67,6 +67,8 @@ namespace Infragistics.Win.Design
 						{
 							value = listBox.SelectedItem as Type;
 						}
+
+						listBox.Dispose( );
 					}
             }
 
