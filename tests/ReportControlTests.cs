@@ -145,10 +145,12 @@ public class ReportControlTests : IDisposable
 	}
 
 
-	[Fact]
-	public void TablePoints_InDesignMode_BindsFiveCells()
+	[Theory]
+	[InlineData("Row.a;Row.b;Row.c;Row.d;Row.e", "Row.a Row.b Row.c Row.d Row.e")]
+	[InlineData(null, "    ")]
+	public void TablePoints_InDesignMode_BindsFiveCells(string bindings, string members)
 	{
-		TTablePoints table = new TTablePoints { Text = "Points", dataBindings = "Row.a;Row.b;Row.c;Row.d;Row.e" };
+		TTablePoints table = new TTablePoints { Text = "Points", dataBindings = bindings };
 		XRTableRow row = new XRTableRow();
 		for (int i = 0; i < 3; i++) row.Cells.Add(new XRTableCell());
 		table.Controls.Add(row);
@@ -156,7 +158,7 @@ public class ReportControlTests : IDisposable
 		Assert.Equal("[Points]", brick.Text);
 		PanelBrick cells = (PanelBrick)Assert.Single(brick.Bricks);
 		Assert.Equal(Enumerable.Range(0, 5).Select(i => new RectangleF(120 * i, 0, 120, 20)), cells.Bricks.Select(b => b.Rect));
-		Assert.Equal("Row.a Row.b Row.c Row.d Row.e", string.Join(" ", Enumerable.Range(0, 5).Select(i => row.Cells[i].DataBindings.Single().DataMember)));
+		Assert.Equal(members, string.Join(" ", Enumerable.Range(0, 5).Select(i => row.Cells[i].DataBindings.Single().DataMember)));
 		Assert.All(Enumerable.Range(0, 5), i => Assert.Equal("Text", row.Cells[i].DataBindings[0].PropertyName));
 	}
 }

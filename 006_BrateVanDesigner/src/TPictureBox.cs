@@ -68,11 +68,10 @@ namespace BrateVan.Designer
 
         if ( File.Exists ( strFile ) )
         {
-          Stream                      sr = File.OpenRead ( strFile );
-          System.Drawing.Bitmap        bm = ( System.Drawing.Bitmap )System.Drawing.Image.FromStream ( sr );
-
-          sr.Close ();
-          iBrick.Image          = bm;
+          // The bitmap is a copy, so it needs neither the stream nor the file once they are closed.
+          using ( Stream              sr = File.OpenRead ( strFile ) )
+          using ( System.Drawing.Image im = System.Drawing.Image.FromStream ( sr ) )
+            iBrick.Image          = new System.Drawing.Bitmap ( im );
         }
         else
         {

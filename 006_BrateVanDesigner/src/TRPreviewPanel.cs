@@ -141,13 +141,18 @@ namespace BrateVan.Designer
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo("en-us");
             }
 
-            m_report.ExportToPdf(strFilename, ops);
-
-            // This list must match the one above, or the thread keeps en-us after export or has
-            // its culture reset when it was never changed.
-            if (ciCurr.LCID == 0x12 || ciCurr.LCID == 0x412 || ciCurr.LCID == 0x4 || ciCurr.LCID == 0x804)
+            try
             {
-                Thread.CurrentThread.CurrentUICulture = ciCurr;
+                m_report.ExportToPdf(strFilename, ops);
+            }
+            finally
+            {
+                // This list must match the one above, or the thread keeps en-us after export or has
+                // its culture reset when it was never changed. A failed export restores it too.
+                if (ciCurr.LCID == 0x12 || ciCurr.LCID == 0x412 || ciCurr.LCID == 0x4 || ciCurr.LCID == 0x804)
+                {
+                    Thread.CurrentThread.CurrentUICulture = ciCurr;
+                }
             }
         }
 

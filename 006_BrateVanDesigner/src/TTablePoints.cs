@@ -77,9 +77,9 @@ namespace BrateVan.Designer
 				if (m_bCreate)
 				{	
 					m_bCreate = false;
-					// dataBindings must hold at least five entries separated by ';', otherwise
-					// tempData[i] throws for the missing index.
-					string[] tempData =  dataBindings.Split(';');
+					// Up to five entries separated by ';'; those missing, or all while dataBindings
+					// is unset, bind to an empty member.
+					string[] tempData =  (dataBindings + ";;;;").Split(';');
 
 					// A three-cell row gets two extra cells so the loop below can address indexes
 					// 0 to 4.
