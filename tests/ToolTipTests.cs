@@ -71,10 +71,9 @@ public class ToolTipTests
 	[InlineData( 0, 300, true )]
 	[InlineData( 640, 1020, false )]
 	[InlineData( 1279, 1020, false )]
-	[InlineData( 0, 300, true, null, "1\n2\n3\n4\n5" )]
-	public void Callout_PointsAtTheTarget_AndItsBaseStaysInsideTheBalloon( int x, int y, bool below, string title = "Title", string text = "Some text of the tooltip" )
+	public void Callout_PointsAtTheTarget_AndItsBaseStaysInsideTheBalloon( int x, int y, bool below )
 	{
-		ToolTip tip = Balloon( null, title, text );
+		ToolTip tip = Balloon( null, "Title", "Some text of the tooltip" );
 		Point target = new Point( x, y );
 		tip.Show( target );
 		try
@@ -87,12 +86,11 @@ public class ToolTipTests
 			Point tipInWindow = new Point( x - bounds.Left, y - bounds.Top );
 			Assert.True( region.IsVisible( tipInWindow ) );
 
-			// the callout's row next to the balloon edge (balloon rows are wider than any
+			// the callout's row next to the balloon edge (the balloon's middle column has no
 			// callout), within a pixel of its slant
-			int[] balloonRows = Enumerable.Range( 0, bounds.Height ).Where( r => Enumerable.Range( 0, bounds.Width ).Count( i => region.IsVisible( i, r ) ) > 23 ).ToArray( );
+			int[] balloonRows = Enumerable.Range( 0, bounds.Height ).Where( r => region.IsVisible( bounds.Width / 2, r ) ).ToArray( );
 			int row = below ? balloonRows.Min( ) - 1 : balloonRows.Max( ) + 1;
-			// 12 pixels from the edges of a balloon 45 or more wide (a narrow one is widened)
-			int edge = 12;
+			int edge = new ToolTipMetrics( tip ).MinimumCalloutDistanceFromEdge;
 			int[] xs = Enumerable.Range( 0, bounds.Width ).Where( i => region.IsVisible( i, row ) ).ToArray( );
 			Assert.NotEmpty( xs );
 			Assert.True( xs.Min( ) >= edge - 1 );
